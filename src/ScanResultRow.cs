@@ -1,0 +1,71 @@
+using System;
+using System.Windows.Forms;
+using MyTestOpenCV3.Analyzer;
+
+namespace MyTestOpenCV3
+{
+    public class ScanResultRow : DataGridViewRow
+    {
+        public ScanResult Prev;
+        public ScanResult Src;
+
+        /// <summary>
+        /// Only Prev gives the split; when it is null the split equals the total.
+        /// </summary>
+        public ScanResultRow(ScanResult src, ScanResult prev, DataGridView view, int fps=1, FloorInfoAnalyzer.ScanMode mode = FloorInfoAnalyzer.ScanMode.SCREEN_CAPTURE)
+        {
+            Src = src;
+            Prev = prev;
+            CreateCells(view);
+            Cells[0].Value = Src.FloorNumber;
+            // fps of 0 or less falls back to 1, so the divisions below never divide by zero.
+            fps = fps <= 0 ? 1 : fps;
+            switch (mode)
+            {
+                case FloorInfoAnalyzer.ScanMode.VIDEO_INPUT:
+                    var splitFrame  = Prev != null ? Src.FrameCount - Prev.FrameCount : Src.FrameCount;
+                    var passFrame   = Src.FrameCount;
+                    // Video position with the fade frames taken out of it.
+                    var replayFrame = Src.VideoFrameNo - Src.ExcludedFrameCount;
+                    Cells[1].Value = splitFrame;
+                    Cells[2].Value = passFrame;
+                    Cells[3].Value = replayFrame;
+                    // The integer division drops part seconds, so "ff" always shows 00; for
+                    // example 95 frames at 30 fps gives 0:03.00.
+                    Cells[4].Value = (new TimeSpan(0, 0, (int)(splitFrame/fps))).ToString(@"m\:ss\.ff");
+                    Cells[5].Value = (new TimeSpan(0, 0, (int)(passFrame /fps))).ToString(@"m\:ss\.ff");
+                    Cells[6].Value = (new TimeSpan(0, 0, (int)(replayFrame/fps))).ToString(@"m\:ss\.ff");
+                    break;
+                case FloorInfoAnalyzer.ScanMode.SCREEN_CAPTURE:
+                default:
+                    Cells[1].Value = Src.SegmentTime?.ToString(@"m\:ss\.ff") ?? "--:--";
+                    // Uses an hour field only when the total reaches one hour; a null PassTime
+                    // shows "--:--".
+                    Cells[2].Value = (Src.PassTime?.Hours >= 1 ? Src.PassTime?.ToString(@"h\:mm\:ss\.ff") : Src.PassTime?.ToString(@"m\:ss\.ff")) ?? "--:--";
+                    break;
+            }
+
+        }
+
+        /// <summary>
+        /// time is the total so far; the split is that total minus this result's Time.
+        /// </summary>
+        public void SetSegmentTime(TimeSpan time)
+        {
+            Src.SegmentTime = time - Src.Time;
+            Src.PassTime = time;
+            Cells[1].Value = Src.SegmentTime?.ToString(@"m\:ss\.ff") ?? "--:--";
+            Cells[2].Value = Src.PassTime?.ToString(@"m\:ss\.ff") ?? "--:--";
+        }
+
+        public override string ToString()
+        {
+            return Src.ToString();
+        }
+
+        class Dummy : DataGridViewCell
+        {
+
+        }
+    }
+}
