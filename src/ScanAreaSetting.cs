@@ -29,6 +29,14 @@ namespace MyTestOpenCV3
         {
             NOT_EXIST = 0,
             AUTO_SET,
+            /// <summary>
+            /// 最初に読めたフロア名から自動設定する
+            /// </summary>
+            READY,
+            /// <summary>
+            /// 取得画像がゲーム画面そのもの（固定位置を読む）
+            /// </summary>
+            DOCK,
 
         };
     }

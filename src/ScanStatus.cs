@@ -203,7 +203,7 @@ namespace MyTestOpenCV3
         /// </summary>
         /// <param name="floorInfo"></param>
         /// <param name="updateCurrent"></param>
-        public (Dungeon, string, DungeonProgress) CheckProgress(ScanResult floorInfo, bool updateCurrent = true)
+        public (Dungeon dungeon, string head, DungeonProgress progress) CheckProgress(ScanResult floorInfo, bool updateCurrent = true)
         {
             var dun = CurrentDungeon;
             var head = "";
@@ -320,6 +320,16 @@ namespace MyTestOpenCV3
             /// 失敗
             /// </summary>
             FAILED,
+
+            /// <summary>
+            /// 記録: クリア
+            /// </summary>
+            BEST,
+
+            /// <summary>
+            /// 記録: リタイア
+            /// </summary>
+            GIVEUP,
 
             /// <summary>
             /// 非スキャン状態

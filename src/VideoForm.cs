@@ -12,12 +12,12 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
-using OpenCvSharp.UserInterface;
 
 using MyTestOpenCV3.Analyzer;
 using MyTestOpenCV3.DAO;
 using MyTestOpenCV3.Extentions;
-using MyTestOpenCV3.Model;
+using MyTestOpenCV3.Models;
+using MyTestOpenCV3.Utils;
 namespace MyTestOpenCV3
 {
     public class VideoForm : Form
@@ -147,10 +147,10 @@ namespace MyTestOpenCV3
         {
             using (Mat targetMat = new Mat())
             {
-                vcap.Set(CaptureProperty.PosFrames, frameNo);
+                vcap.Set(VideoCaptureProperties.PosFrames, frameNo);
                 if (frameNo <= vcap.FrameCount)
                 {
-                    vcap.Set(CaptureProperty.PosFrames, frameNo);
+                    vcap.Set(VideoCaptureProperties.PosFrames, frameNo);
                     vcap.Read(targetMat);
                     Mat previewMat = targetMat;
                     // The default Rect has zero size, which shows the whole frame. A clip with
@@ -179,10 +179,10 @@ namespace MyTestOpenCV3
             int updateWindowInterval = 300;
             using (var cutMat = new Mat())
             {
-                vcap.Set(CaptureProperty.PosFrames, frameNo);
+                vcap.Set(VideoCaptureProperties.PosFrames, frameNo);
                 // The rate is truncated to an int, so 29.97 fps becomes 29 and falls in the
                 // 30-or-less band.
-                tickState.videoFps = (int)vcap.Get(CaptureProperty.Fps);
+                tickState.videoFps = (int)vcap.Get(VideoCaptureProperties.Fps);
                 tickState.interval = TickScanState.Interval.LOW;
 
                 // Steps are in video frames. At 30 fps or less, HIGH steps 2 and LOW steps 3;
@@ -203,7 +203,7 @@ namespace MyTestOpenCV3
                     {
                         cancelToken.ThrowIfCancellationRequested();
 
-                        vcap.Set(CaptureProperty.PosFrames, frameNo);
+                        vcap.Set(VideoCaptureProperties.PosFrames, frameNo);
                         vcap.Read(cutMat);
 
                         skippedFrameCount++;
@@ -406,10 +406,10 @@ namespace MyTestOpenCV3
         {
             try
             {
-                var width = vcap.Get(CaptureProperty.FrameWidth);
-                var height = vcap.Get(CaptureProperty.FrameHeight);
-                var fps = vcap.Get(CaptureProperty.Fps);
-                var fourCC = (int)vcap.Get(CaptureProperty.FourCC);
+                var width = vcap.Get(VideoCaptureProperties.FrameWidth);
+                var height = vcap.Get(VideoCaptureProperties.FrameHeight);
+                var fps = vcap.Get(VideoCaptureProperties.Fps);
+                var fourCC = (int)vcap.Get(VideoCaptureProperties.FourCC);
                 var startFrameNo = vcap.FrameCount;
                 var endFrameNo = vcap.FrameCount;
 

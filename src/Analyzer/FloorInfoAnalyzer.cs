@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Linq;
 using MyTestOpenCV3.Analyzer;
 using MyTestOpenCV3.Dungeons;
-using MyTestOpenCV3.Enemys;
-using MyTestOpenCV3.Items;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
 
@@ -98,40 +96,40 @@ namespace MyTestOpenCV3.Analyzer
 			ScanAreaSetting baseSetting = new ScanAreaSetting()
 			{
 				MessageRect = new Rect(
-						x: calcX(AreaRateDef.MESSAGE.X),
-						y: calcY(AreaRateDef.MESSAGE.Y),
-						width: calcW(AreaRateDef.MESSAGE.W),
-						height: calcH(AreaRateDef.MESSAGE.H)),
+						X: calcX(AreaRateDef.MESSAGE.X),
+						Y: calcY(AreaRateDef.MESSAGE.Y),
+						Width: calcW(AreaRateDef.MESSAGE.W),
+						Height: calcH(AreaRateDef.MESSAGE.H)),
 				MessageGaibaraRect = new Rect(
-						x: calcX(AreaRateDef.GAIBARA_MESSAGE.X),
-						y: calcY(AreaRateDef.GAIBARA_MESSAGE.Y),
-						width: calcW(AreaRateDef.GAIBARA_MESSAGE.W),
-						height: calcH(AreaRateDef.GAIBARA_MESSAGE.H)),
+						X: calcX(AreaRateDef.GAIBARA_MESSAGE.X),
+						Y: calcY(AreaRateDef.GAIBARA_MESSAGE.Y),
+						Width: calcW(AreaRateDef.GAIBARA_MESSAGE.W),
+						Height: calcH(AreaRateDef.GAIBARA_MESSAGE.H)),
 				MessageNaokiRect = new Rect(
-					x: calcX(AreaRateDef.NAOKI_MESSAGE.X),
-					y: calcY(AreaRateDef.NAOKI_MESSAGE.Y),
-					width: calcW(AreaRateDef.NAOKI_MESSAGE.W),
-					height: calcH(AreaRateDef.NAOKI_MESSAGE.H)),
+					X: calcX(AreaRateDef.NAOKI_MESSAGE.X),
+					Y: calcY(AreaRateDef.NAOKI_MESSAGE.Y),
+					Width: calcW(AreaRateDef.NAOKI_MESSAGE.W),
+					Height: calcH(AreaRateDef.NAOKI_MESSAGE.H)),
 				FloorInfoRect = new Rect(
-					x: calcX(AreaRateDef.FLOOR.X),
-					y: calcY(AreaRateDef.FLOOR.Y),
-					width: calcW(AreaRateDef.FLOOR.W),
-					height: calcH(AreaRateDef.FLOOR.H)),
+					X: calcX(AreaRateDef.FLOOR.X),
+					Y: calcY(AreaRateDef.FLOOR.Y),
+					Width: calcW(AreaRateDef.FLOOR.W),
+					Height: calcH(AreaRateDef.FLOOR.H)),
 				FadeCheckRect = new Rect(
-					x: calcX(AreaRateDef.FADE.X),
-					y: calcY(AreaRateDef.FADE.Y),
-					width: calcW(AreaRateDef.FADE.W),
-					height: calcH(AreaRateDef.FADE.H)),
+					X: calcX(AreaRateDef.FADE.X),
+					Y: calcY(AreaRateDef.FADE.Y),
+					Width: calcW(AreaRateDef.FADE.W),
+					Height: calcH(AreaRateDef.FADE.H)),
 				NextWindowRect = new Rect(
-					x: calcX(AreaRateDef.NEXT_WINDOW.X),
-					y: calcY(AreaRateDef.NEXT_WINDOW.Y),
-					width: calcW(AreaRateDef.NEXT_WINDOW.W),
-					height: calcH(AreaRateDef.NEXT_WINDOW.H)),
+					X: calcX(AreaRateDef.NEXT_WINDOW.X),
+					Y: calcY(AreaRateDef.NEXT_WINDOW.Y),
+					Width: calcW(AreaRateDef.NEXT_WINDOW.W),
+					Height: calcH(AreaRateDef.NEXT_WINDOW.H)),
 				HeaderFloorNumCheckRect = new Rect(
-					x: calcX(AreaRateDef.HEADER_FLOOR_NO.X),
-					y: calcY(AreaRateDef.HEADER_FLOOR_NO.Y),
-					width: calcW(AreaRateDef.HEADER_FLOOR_NO.W),
-					height: calcH(AreaRateDef.HEADER_FLOOR_NO.H))
+					X: calcX(AreaRateDef.HEADER_FLOOR_NO.X),
+					Y: calcY(AreaRateDef.HEADER_FLOOR_NO.Y),
+					Width: calcW(AreaRateDef.HEADER_FLOOR_NO.W),
+					Height: calcH(AreaRateDef.HEADER_FLOOR_NO.H))
 			};
 
 			// 幅の広いエリアに合わせて、中間の見えていないエリアも下に含めたのち、1回の検索に含める目的で
@@ -159,46 +157,46 @@ namespace MyTestOpenCV3.Analyzer
 
 			// FadeCheckRect　で画像取得エリアの基準からのオフセットを計算
 			baseSetting.FadeCheckRect = new Rect(
-				x: baseSetting.FadeCheckRect.Left + offsetX - offsetToFadeX,
-				y: baseSetting.FadeCheckRect.Top + offsetY - offsetToFadeY,
-				width: baseSetting.FadeCheckRect.Width,
-				height: baseSetting.FadeCheckRect.Height);
+				X: baseSetting.FadeCheckRect.Left + offsetX - offsetToFadeX,
+				Y: baseSetting.FadeCheckRect.Top + offsetY - offsetToFadeY,
+				Width: baseSetting.FadeCheckRect.Width,
+				Height: baseSetting.FadeCheckRect.Height);
 			// 他のエリアもオフセット調整
 			baseSetting.MessageRect = new Rect(
-				x: baseSetting.MessageRect.Left + offsetX - offsetToFadeX,
-				y: baseSetting.MessageRect.Top + offsetY - offsetToFadeY,
-				width: baseSetting.MessageRect.Width,
-				height: baseSetting.MessageRect.Height
+				X: baseSetting.MessageRect.Left + offsetX - offsetToFadeX,
+				Y: baseSetting.MessageRect.Top + offsetY - offsetToFadeY,
+				Width: baseSetting.MessageRect.Width,
+				Height: baseSetting.MessageRect.Height
 				);
 			baseSetting.MessageGaibaraRect = new Rect(
-				x: baseSetting.MessageGaibaraRect.Left + offsetX - offsetToFadeX,
-				y: baseSetting.MessageGaibaraRect.Top + offsetY - offsetToFadeY,
-				width: baseSetting.MessageGaibaraRect.Width,
-				height: baseSetting.MessageGaibaraRect.Height
+				X: baseSetting.MessageGaibaraRect.Left + offsetX - offsetToFadeX,
+				Y: baseSetting.MessageGaibaraRect.Top + offsetY - offsetToFadeY,
+				Width: baseSetting.MessageGaibaraRect.Width,
+				Height: baseSetting.MessageGaibaraRect.Height
 				);
 			baseSetting.MessageNaokiRect = new Rect(
-				x: baseSetting.MessageNaokiRect.Left + offsetX - offsetToFadeX,
-				y: baseSetting.MessageNaokiRect.Top + offsetY - offsetToFadeY,
-				width: baseSetting.MessageNaokiRect.Width,
-				height: baseSetting.MessageNaokiRect.Height
+				X: baseSetting.MessageNaokiRect.Left + offsetX - offsetToFadeX,
+				Y: baseSetting.MessageNaokiRect.Top + offsetY - offsetToFadeY,
+				Width: baseSetting.MessageNaokiRect.Width,
+				Height: baseSetting.MessageNaokiRect.Height
 				);
 			baseSetting.FloorInfoRect = new Rect(
-				x: baseSetting.FloorInfoRect.Left + offsetX - offsetToFadeX,
-				y: baseSetting.FloorInfoRect.Top + offsetY - offsetToFadeY,
-				width: baseSetting.FloorInfoRect.Width,
-				height: baseSetting.FloorInfoRect.Height
+				X: baseSetting.FloorInfoRect.Left + offsetX - offsetToFadeX,
+				Y: baseSetting.FloorInfoRect.Top + offsetY - offsetToFadeY,
+				Width: baseSetting.FloorInfoRect.Width,
+				Height: baseSetting.FloorInfoRect.Height
 				);
 			baseSetting.NextWindowRect = new Rect(
-				x: baseSetting.NextWindowRect.Left + offsetX - offsetToFadeX,
-				y: baseSetting.NextWindowRect.Top + offsetY - offsetToFadeY,
-				width: baseSetting.NextWindowRect.Width,
-				height: baseSetting.NextWindowRect.Height
+				X: baseSetting.NextWindowRect.Left + offsetX - offsetToFadeX,
+				Y: baseSetting.NextWindowRect.Top + offsetY - offsetToFadeY,
+				Width: baseSetting.NextWindowRect.Width,
+				Height: baseSetting.NextWindowRect.Height
 				);
 			baseSetting.HeaderFloorNumCheckRect = new Rect(
-				x: baseSetting.HeaderFloorNumCheckRect.Left + offsetX - offsetToFadeX,
-				y: baseSetting.HeaderFloorNumCheckRect.Top + offsetY - offsetToFadeY,
-				width: baseSetting.HeaderFloorNumCheckRect.Width,
-				height: baseSetting.HeaderFloorNumCheckRect.Height
+				X: baseSetting.HeaderFloorNumCheckRect.Left + offsetX - offsetToFadeX,
+				Y: baseSetting.HeaderFloorNumCheckRect.Top + offsetY - offsetToFadeY,
+				Width: baseSetting.HeaderFloorNumCheckRect.Width,
+				Height: baseSetting.HeaderFloorNumCheckRect.Height
 				);
 			// エリア設定の保存
 			this.AreaSetting = baseSetting;

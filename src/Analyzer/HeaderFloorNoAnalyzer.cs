@@ -1,14 +1,10 @@
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
-using Firebase.Database;
-using Firebase.Database.Query;
 using Newtonsoft.Json;
 using System.Windows.Forms;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using MyTestOpenCV3.Dungeons;
-using MyTestOpenCV3.Enemys;
-using MyTestOpenCV3.Items;
 
 namespace MyTestOpenCV3.Analyzer
 {

@@ -69,7 +69,7 @@ namespace MyTestOpenCV3.Analyzer
         /// </summary>
         /// <param name="targetMat"></param>
         /// <param name="templateMat"></param>
-        public (Mat,Point ,double)MatchTemplate(Mat targetMat, Mat templateMat)
+        public (Mat,Point ,double maxVal)MatchTemplate(Mat targetMat, Mat templateMat)
         {
             //パターンマッチング分析の結果を格納する変数
             Mat result = new Mat();

@@ -54,7 +54,7 @@ namespace MyTestOpenCV3.Analyzer
 
                 // External keeps only outermost outlines; contours nested inside another are
                 // ignored.
-                MatOfPoint[] contours = resholdMat.FindContoursAsMat(OpenCvSharp.RetrievalModes.External, OpenCvSharp.ContourApproximationModes.ApproxSimple);
+                Mat<OpenCvSharp.Point>[] contours = resholdMat.FindContoursAsMat(OpenCvSharp.RetrievalModes.External, OpenCvSharp.ContourApproximationModes.ApproxSimple);
 
                 var contourRects = contours.Select(c => c.BoundingRect()).ToList();
                 

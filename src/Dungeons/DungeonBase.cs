@@ -67,7 +67,7 @@ namespace MyTestOpenCV3.Dungeons
             var binMat = input.BinaryImage;
             // Docked layout checks the top quarter of the frame; otherwise the configured fade
             // rectangle is used.
-            Rect clipRect = setting.CurrentStatus == AreaSetting.AreaBaseStatus.DOCK ? new Rect(0, 0, orgMat.Width, orgMat.Height / 4) : setting.FadeCheckRect;
+            Rect clipRect = setting.CurrentStatus == ScanAreaSetting.Status.DOCK ? new Rect(0, 0, orgMat.Width, orgMat.Height / 4) : setting.FadeCheckRect;
             //画面上部分しかみない
             using (Mat clip = orgMat.CloneEx(clipRect))
             using (Mat clipGray = clip.CvtColor(ColorConversionCodes.RGBA2GRAY))
@@ -78,7 +78,7 @@ namespace MyTestOpenCV3.Dungeons
                 if (clipBin.Mean()[0] >= 2)
                 {
                     //階層を探しに行く
-                    if (status.CurrentFadeState == ScanStatus.FadeState.START)
+                    if (status.CurrentFadeState == ScanStatus.FadeState.FADE_OUT)
                     {
                         ScanResult rst = AnalyzeFloorInfo(analyzer, status.GetScanImageTarget());
                         status.StopFadeOut(rst, mode);
@@ -129,7 +129,7 @@ namespace MyTestOpenCV3.Dungeons
                 var orgMat = inputImage.OriginalImage;
                 var binMat = inputImage.BinaryImage;
                 // Docked layout reads a band starting a quarter down with a fifth of the height.
-                var roiRectArea = setting.CurrentStatus == AreaSetting.AreaBaseStatus.DOCK ? new Rect(0, orgMat.Height / 4, orgMat.Width, orgMat.Height / 5) : setting.FloorInfoRect;
+                var roiRectArea = setting.CurrentStatus == ScanAreaSetting.Status.DOCK ? new Rect(0, orgMat.Height / 4, orgMat.Width, orgMat.Height / 5) : setting.FloorInfoRect;
                 using (var roiMat = orgMat.CloneEx(roiRectArea))
                 using (var roiBinMat = binMat.CloneEx(roiRectArea))
                 {

@@ -35,7 +35,7 @@ namespace MyTestOpenCV3.Dungeons
                 var clipMean = clipBinMat.Mean();
                 // Dialogue is only checked on a visible screen outside a blackout; otherwise
                 // normal floor handling continues.
-                if (clipMean[0] > 2 && status.CurrentFadeState != ScanStatus.FadeState.START)
+                if (clipMean[0] > 2 && status.CurrentFadeState != ScanStatus.FadeState.FADE_OUT)
                 {
                     if (AnalyzeConvesationMessage(analyzer, input, NAKOKI_MSG_TEMPLATE_LIST, setting.MessageNaokiRect))
                     {

@@ -33,7 +33,7 @@ namespace MyTestOpenCV3.Dungeons
             {
                 var clipMean = clipBinMat.Mean();
                 // Same visible-and-not-fading gate as the shrine dungeon.
-                if (clipMean[0] > 2 && status.CurrentFadeState != ScanStatus.FadeState.START)
+                if (clipMean[0] > 2 && status.CurrentFadeState != ScanStatus.FadeState.FADE_OUT)
                 {
                     if (AnalyzeConvesationMessage(analyzer, input, GAIBARA_MSG_TEMPLATE_LIST, setting.MessageGaibaraRect))
                     {

@@ -84,7 +84,7 @@ namespace MyTestOpenCV3.Dungeons
                                           current.TimerElapsed(), current.CurrentFrameNo, current.TimeStartFrameNo,
                                           current.FrameCountElapsed(), current.CurrentDungeonProgress);
                 }
-                else if (clipAfter.Mean()[0] <= 2 || current.CurrentFadeState is ScanStatus.FadeState.UNFADE)
+                else if (clipAfter.Mean()[0] <= 2 || current.CurrentFadeState is ScanStatus.FadeState.FADE_IN)
                 {
                     // A dark or unfaded frame counts as clear only after the window was seen;
                     // otherwise it is handled as an ordinary floor.

@@ -82,6 +82,7 @@ namespace MyTestOpenCV3.UI.Forms
             this.linkLabel1 = new System.Windows.Forms.LinkLabel();
             this.btnShirenRankCombine = new System.Windows.Forms.Button();
             this.btnRecordsForm = new System.Windows.Forms.Button();
+            this.btnBestEntry = new System.Windows.Forms.Button();
             this.scanTimer = new System.Windows.Forms.Timer(this.components);
             this.stopWatchTimer = new System.Windows.Forms.Timer(this.components);
             this.contextMenuDungeons = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -707,6 +708,7 @@ namespace MyTestOpenCV3.UI.Forms
             this.tabPage3.Controls.Add(this.linkLabel1);
             this.tabPage3.Controls.Add(this.btnShirenRankCombine);
             this.tabPage3.Controls.Add(this.btnRecordsForm);
+            this.tabPage3.Controls.Add(this.btnBestEntry);
             this.tabPage3.Location = new System.Drawing.Point(4, 22);
             this.tabPage3.Name = "tabPage3";
             this.tabPage3.Padding = new System.Windows.Forms.Padding(3);
@@ -783,6 +785,7 @@ namespace MyTestOpenCV3.UI.Forms
             this.linkLabel2.TabIndex = 1;
             this.linkLabel2.TabStop = true;
             this.linkLabel2.Text = "タイミングモニター";
+            this.linkLabel2.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel2_LinkClicked);
             this.linkLabel2.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel2_LinkClicked);
             // 
             // textBoxName
@@ -870,15 +873,25 @@ namespace MyTestOpenCV3.UI.Forms
             // 
             // btnRecordsForm
             // 
-            this.btnRecordsForm.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnRecordsForm.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.btnRecordsForm.Location = new System.Drawing.Point(8, 6);
             this.btnRecordsForm.Name = "btnRecordsForm";
-            this.btnRecordsForm.Size = new System.Drawing.Size(226, 35);
+            this.btnRecordsForm.Size = new System.Drawing.Size(110, 35);
             this.btnRecordsForm.TabIndex = 0;
             this.btnRecordsForm.Text = "記録確認";
             this.btnRecordsForm.UseVisualStyleBackColor = true;
             this.btnRecordsForm.Click += new System.EventHandler(this.btnRecordsForm_Click);
+            // 
+            // btnBestEntry
+            // 
+            this.btnBestEntry.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnBestEntry.Location = new System.Drawing.Point(124, 6);
+            this.btnBestEntry.Name = "btnBestEntry";
+            this.btnBestEntry.Size = new System.Drawing.Size(110, 35);
+            this.btnBestEntry.TabIndex = 0;
+            this.btnBestEntry.Text = "目標タイム登録";
+            this.btnBestEntry.UseVisualStyleBackColor = true;
+            this.btnBestEntry.Click += new System.EventHandler(this.btnBestEntry_Click);
             // 
             // scanTimer
             // 
@@ -1007,6 +1020,7 @@ namespace MyTestOpenCV3.UI.Forms
         private System.Windows.Forms.Label lbInitialMatchRate;
         private System.Windows.Forms.TabPage tabPage3;
         private System.Windows.Forms.Button btnRecordsForm;
+        private System.Windows.Forms.Button btnBestEntry;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanelSectors;
         private System.Windows.Forms.Label separatorLabel1;
         private System.Windows.Forms.Label separatorLabel2;

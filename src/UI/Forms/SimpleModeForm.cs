@@ -1,9 +1,11 @@
 using MyTestOpenCV3.Analyzer;
+using MyTestOpenCV3.DAO;
 using MyTestOpenCV3.Dungeons;
 using MyTestOpenCV3.Extentions;
 using MyTestOpenCV3.Models;
 using MyTestOpenCV3.Properties;
 using MyTestOpenCV3.Update;
+using MyTestOpenCV3.Utils;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
@@ -238,12 +240,12 @@ namespace MyTestOpenCV3.UI.Forms
 
                     var dungeonBase = FloorAnalyzer.GetDungeonBase(record.Dungeon);
                     bool isBestTimeUpdated = false;
-                    if (dungeonBase.MyBestRecord == null || record.ScanList.Last().Time < dungeonBase.MyBestRecord.ScanList.Last().Time)
+                    if (record.Progress == ScanStatus.DungeonProgress.BEST && (dungeonBase.MyBestRecord == null || record.ScanList.Last().Time < dungeonBase.MyBestRecord.ScanList.Last().Time))
                     {
                         dungeonBase.MyBestRecord = record;
                         isBestTimeUpdated = true;
                     }
-                    if (dungeonBase.SeasonBestRecord == null || record.ScanList.Last().Time < dungeonBase.SeasonBestRecord.ScanList.Last().Time)
+                    if (record.Progress == ScanStatus.DungeonProgress.BEST && (dungeonBase.SeasonBestRecord == null || record.ScanList.Last().Time < dungeonBase.SeasonBestRecord.ScanList.Last().Time))
                     {
                         dungeonBase.SeasonBestRecord = record;
                         isBestTimeUpdated = true;

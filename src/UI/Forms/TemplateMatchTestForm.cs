@@ -1,7 +1,6 @@
 using MyTestOpenCV3.Analyzer;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
-using ShirenAutoScanner.Utility;
 using System;
 using System.ComponentModel;
 using System.Drawing;
