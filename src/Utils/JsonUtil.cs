@@ -31,7 +31,7 @@ namespace MyTestOpenCV3.Utils
             {
                 Directory.CreateDirectory(dir);
             }
-            File.WriteAllText(path, JsonConvert.SerializeObject(value, Formatting.Indented), Encoding.UTF8);
+            File.WriteAllText(path, JsonConvert.SerializeObject(value, Formatting.Indented));
         }
     }
 }

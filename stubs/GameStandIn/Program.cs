@@ -95,8 +95,7 @@ namespace GameStandIn
             this.scenes = scenes;
             Text = "GameStandIn";
             FormBorderStyle = FormBorderStyle.FixedSingle;
-            StartPosition = FormStartPosition.Manual;
-            Location = new System.Drawing.Point(0, 0);
+            StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new System.Drawing.Size(GameScreens.Width, GameScreens.Height);
             DoubleBuffered = true;
             KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Space) Next(); };

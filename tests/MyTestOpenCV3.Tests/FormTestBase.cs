@@ -1,0 +1,84 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MyTestOpenCV3.Models;
+
+namespace MyTestOpenCV3.Tests
+{
+    /// <summary>
+    /// Runs each test in a fresh working folder (records/ is written there) with a fresh config
+    /// that reaches no server and shows no update notice.
+    /// </summary>
+    public abstract class FormTestBase : IDisposable
+    {
+        protected readonly string WorkDir = Path.Combine(Path.GetTempPath(), "sas-test-" + Guid.NewGuid().ToString("N"));
+        private readonly string previousDir = Environment.CurrentDirectory;
+
+        protected FormTestBase()
+        {
+            Directory.CreateDirectory(WorkDir);
+            Environment.CurrentDirectory = WorkDir;
+            var config = ConfigModel.LoadInstance(Path.Combine(WorkDir, "no-config.json"));
+            config.SkipVersion = typeof(ConfigModel).Assembly.GetName().Version.ToString();
+            config.UpdateApiUrl = "http://127.0.0.1:9/";
+            config.FirebaseSignUpUrl = "http://127.0.0.1:9/signUp?key={0}";
+            config.EnableSendToServer = false;
+        }
+
+        protected static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        protected static object Call(object owner, string name, params object[] args)
+        {
+            return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        /// <summary>Runs the message loop (timers, paints, awaited continuations) for a while.</summary>
+        protected static void Pump(double seconds)
+        {
+            var until = DateTime.Now.AddSeconds(seconds);
+            while (DateTime.Now < until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        public virtual void Dispose()
+        {
+            Environment.CurrentDirectory = previousDir;
+            try { Directory.Delete(WorkDir, true); } catch (IOException) { }
+        }
+    }
+
+    /// <summary>A borderless window on the X display that shows the stand-in game's screens.</summary>
+    public class GameScreenWindow : Form
+    {
+        private Bitmap screen;
+
+        public GameScreenWindow(Point location)
+        {
+            FormBorderStyle = FormBorderStyle.None;
+            StartPosition = FormStartPosition.Manual;
+            Location = location;
+            ClientSize = new Size(GameStandIn.GameScreens.Width, GameStandIn.GameScreens.Height);
+        }
+
+        public void ShowScreen(Bitmap next)
+        {
+            screen?.Dispose();
+            screen = next;
+            Refresh();
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (screen != null) e.Graphics.DrawImageUnscaled(screen, 0, 0);
+        }
+    }
+}

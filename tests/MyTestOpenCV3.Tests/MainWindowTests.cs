@@ -1,0 +1,104 @@
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GameStandIn;
+using MyTestOpenCV3.Analyzer;
+using MyTestOpenCV3.Models;
+using MyTestOpenCV3.UI.Forms;
+using MyTestOpenCV3.Utils;
+using Xunit;
+
+namespace MyTestOpenCV3.Tests
+{
+    [Collection("X display")]
+    public class MainWindowTests : FormTestBase
+    {
+        [Fact]
+        public void Start_ShowsTabsMatchRatesSectorBarAndSettings_AndClosingKeepsTheWindowSize()
+        {
+            var config = ConfigModel.Get();
+            config.UserName = "テスト風来人";
+            config.UseLegacyCapture = true;
+            config.MainWindowWidth = 320;
+            config.MainWindowHeight = 480;
+
+            var form = new SimpleModeForm();
+            form.Show();
+            Pump(0.3);
+
+            Assert.Equal(new[] { "解析エリア設定", "スキャン状況", "その他設定" },
+                Field<TabControl>(form, "tabControl1").TabPages.Cast<TabPage>().Select(p => p.Text));
+            Assert.Equal(new[] { "60% 以上 ", "50% 以上 ", "40% 以上 (非推奨)" },
+                Field<ComboBox>(form, "comboBoxMatchRate").Items.Cast<object>().Select(i => i.ToString()));
+            Assert.Equal(24, Field<TableLayoutPanel>(form, "tableLayoutPanelSectors").Controls.OfType<PictureBox>().Count());
+            Assert.Equal("テスト風来人", Field<TextBox>(form, "textBoxName").Text);
+            Assert.True(Field<ToolStripMenuItem>(form, "tsMenuItemLegacy").Checked);
+            Assert.Equal(new Size(320, 480), form.Size);
+
+            form.Size = new Size(340, 500);
+            var splitter = Field<SplitContainer>(form, "splitContainer1").SplitterDistance;
+            form.Close();
+            Pump(0.5);
+
+            var saved = JsonUtil.LoadJson<ConfigModel>(Path.Combine(Path.GetDirectoryName(typeof(ConfigModel).Assembly.Location), "config.json"));
+            Assert.Equal((340, 500, splitter), (saved.MainWindowWidth, saved.MainWindowHeight, saved.SplitterDistance));
+        }
+
+        /// <summary>
+        /// Answers the area selection with a rectangle on the screen, as a drag would.
+        /// </summary>
+        static void SelectOnScreenWhenAsked(Rectangle screenRect)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var selector = Application.OpenForms.OfType<RectSelector>().FirstOrDefault();
+                if (selector == null) return;
+                timer.Stop();
+                selector.SetResult(screenRect);
+                selector.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void SelectingTheDiaryMenu_SetsTheScanArea_AndTheScanReadsTheFloorsTheGameShows()
+        {
+            var game = new GameScreenWindow(new Point(600, 80));
+            game.Show();
+            game.ShowScreen(GameScreens.DiaryMenu("has_empty"));
+            var form = new SimpleModeForm();
+            form.Show();
+            Pump(0.3);
+
+            SelectOnScreenWhenAsked(new Rectangle(game.Location, game.ClientSize));
+            Field<Button>(form, "btnFunction").PerformClick();
+
+            Assert.Equal("メニュー解析成功\n自動計測開始する", Field<Button>(form, "btnFunction").Text);
+            Assert.StartsWith("現在 9", Field<Label>(form, "lbInitialMatchRate").Text);
+            Assert.Equal(new Rectangle(17, 4, 543, 412), Field<ScanAreaInfo>(form, "TargetScanAreaInfo").Rect);
+            Assert.Equal(ScanAreaSetting.Status.AUTO_SET, Field<FloorInfoAnalyzer>(form, "FloorAnalyzer").AreaSetting.CurrentStatus);
+
+            Field<Button>(form, "btnFunction").PerformClick();
+            var grid = Field<DataGridView>(form, "floorDataGrid");
+            foreach (var floor in new[] { 1, 2 })
+            {
+                game.ShowScreen(GameScreens.Darken(GameScreens.Map("渓谷の宿場", 1), 0));
+                Pump(0.3);
+                game.ShowScreen(GameScreens.Banner(floor, "食神のほこら"));
+                Pump(0.5);
+                game.ShowScreen(GameScreens.Map($"{floor}F  Lv1  HP 15/15  0G", floor));
+                Pump(0.4);
+            }
+
+            Assert.Equal(new object[] { 1, 2 }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+            Assert.NotEqual("--:--", grid.Rows[0].Cells[1].Value);
+            Assert.Equal("食神のほこら 2F", Field<Label>(form, "currentDungeonText").Text);
+            Assert.Equal("暗転待ち", Field<Label>(form, "scanStatusText").Text);
+            form.Close();
+            game.Close();
+            Pump(0.3);
+        }
+    }
+}
