@@ -439,9 +439,9 @@ namespace MyTestOpenCV3.Analyzer
 					&& retInfo.Dungeon != tickState.CurrentDungeon)
 			{
 				Start(retInfo);
-				// Start runs before this line. GetDungeonBase() with no argument reads
-				// CurrentStatus.CurrentDungeon, not retInfo.Dungeon.
-				tickState.SetDungeon(retInfo.Dungeon, GetDungeonBase().DungeonSector);
+				// The started dungeon's sectors, also when a forced start names a dungeon the
+				// analyzer has not read yet.
+				tickState.SetDungeon(retInfo.Dungeon, GetDungeonBase(retInfo.Dungeon).DungeonSector);
 			}
 			// currProgress is read before tickState.Progress is updated. Once a run is COMPLETE,
 			// later results add no rows until ResetKeikoku sets Progress back to READY.
