@@ -141,6 +141,7 @@ namespace MyTestOpenCV3
             this.recordGrid = new System.Windows.Forms.DataGridView();
             this.floorGrid = new System.Windows.Forms.DataGridView();
             this.bestGrid = new System.Windows.Forms.DataGridView();
+            this.btnClose = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.recordGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.floorGrid)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.bestGrid)).BeginInit();
@@ -153,18 +154,29 @@ namespace MyTestOpenCV3
             // 
             // floorGrid
             // 
-            SetupGrid(this.floorGrid, new Point(444, 12), new Size(300, 380), "階層", "区間", "総タイム", "フロア名");
+            SetupGrid(this.floorGrid, new Point(444, 12), new Size(300, 410), "階層", "区間", "総タイム", "フロア名");
             // 
             // bestGrid
             // 
-            SetupGrid(this.bestGrid, new Point(12, 284), new Size(420, 108), "ダンジョン", "自己ベスト", "目標タイム");
+            SetupGrid(this.bestGrid, new Point(12, 284), new Size(420, 112), "ダンジョン", "自己ベスト", "目標タイム");
+            // 
+            // btnClose
+            // 
+            this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnClose.Location = new System.Drawing.Point(332, 400);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(100, 26);
+            this.btnClose.Text = "閉じる";
+            this.btnClose.UseVisualStyleBackColor = true;
             // 
             // RecordListForm
             // 
-            this.ClientSize = new System.Drawing.Size(756, 404);
+            this.CancelButton = this.btnClose;
+            this.ClientSize = new System.Drawing.Size(756, 434);
             this.Controls.Add(this.recordGrid);
             this.Controls.Add(this.floorGrid);
             this.Controls.Add(this.bestGrid);
+            this.Controls.Add(this.btnClose);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -201,5 +213,6 @@ namespace MyTestOpenCV3
         private DataGridView recordGrid;
         private DataGridView floorGrid;
         private DataGridView bestGrid;
+        private Button btnClose;
     }
 }

@@ -44,6 +44,7 @@ namespace MyTestOpenCV3.UI.Forms
         {
             this.recordGrid = new System.Windows.Forms.DataGridView();
             this.btnEntry = new System.Windows.Forms.Button();
+            this.btnClose = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.recordGrid)).BeginInit();
             this.SuspendLayout();
             // 
@@ -53,18 +54,29 @@ namespace MyTestOpenCV3.UI.Forms
             // 
             // btnEntry
             // 
-            this.btnEntry.Location = new System.Drawing.Point(282, 260);
+            this.btnEntry.Location = new System.Drawing.Point(172, 260);
             this.btnEntry.Name = "btnEntry";
             this.btnEntry.Size = new System.Drawing.Size(150, 30);
             this.btnEntry.Text = "目標タイムに登録";
             this.btnEntry.UseVisualStyleBackColor = true;
             this.btnEntry.Click += new System.EventHandler(this.btnEntry_Click);
             // 
+            // btnClose
+            // 
+            this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnClose.Location = new System.Drawing.Point(332, 260);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(100, 30);
+            this.btnClose.Text = "閉じる";
+            this.btnClose.UseVisualStyleBackColor = true;
+            // 
             // BestTimeEntryForm
             // 
+            this.CancelButton = this.btnClose;
             this.ClientSize = new System.Drawing.Size(444, 302);
             this.Controls.Add(this.recordGrid);
             this.Controls.Add(this.btnEntry);
+            this.Controls.Add(this.btnClose);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -77,5 +89,6 @@ namespace MyTestOpenCV3.UI.Forms
 
         private DataGridView recordGrid;
         private Button btnEntry;
+        private Button btnClose;
     }
 }

@@ -54,6 +54,7 @@ namespace MyTestOpenCV3.UI.Forms
             this.textNotes.Multiline = true;
             this.textNotes.Name = "textNotes";
             this.textNotes.ReadOnly = true;
+            this.textNotes.TabStop = false;
             this.textNotes.Size = new System.Drawing.Size(400, 150);
             this.textNotes.Text = NOTES;
             // 
