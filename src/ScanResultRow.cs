@@ -8,6 +8,7 @@ namespace MyTestOpenCV3
     {
         public ScanResult Prev;
         public ScanResult Src;
+        readonly FloorInfoAnalyzer.ScanMode mode;
 
         /// <summary>
         /// Only Prev gives the split; when it is null the split equals the total.
@@ -16,6 +17,7 @@ namespace MyTestOpenCV3
         {
             Src = src;
             Prev = prev;
+            this.mode = mode;
             CreateCells(view);
             Cells[0].Value = Src.FloorNumber;
             // fps of 0 or less falls back to 1, so the divisions below never divide by zero.
@@ -32,8 +34,8 @@ namespace MyTestOpenCV3
                     Cells[3].Value = replayFrame;
                     // The integer division drops part seconds, so "ff" always shows 00; for
                     // example 95 frames at 30 fps gives 0:03.00.
-                    Cells[4].Value = (new TimeSpan(0, 0, (int)(splitFrame/fps))).ToString(@"m\:ss\.ff");
-                    Cells[5].Value = (new TimeSpan(0, 0, (int)(passFrame /fps))).ToString(@"m\:ss\.ff");
+                    Cells[5].Value = (new TimeSpan(0, 0, (int)(splitFrame/fps))).ToString(@"m\:ss\.ff");
+                    Cells[4].Value = (new TimeSpan(0, 0, (int)(passFrame /fps))).ToString(@"m\:ss\.ff");
                     Cells[6].Value = (new TimeSpan(0, 0, (int)(replayFrame/fps))).ToString(@"m\:ss\.ff");
                     break;
                 case FloorInfoAnalyzer.ScanMode.SCREEN_CAPTURE:
@@ -54,6 +56,8 @@ namespace MyTestOpenCV3
         {
             Src.SegmentTime = time - Src.Time;
             Src.PassTime = time;
+            // Video rows keep their frame counts in these cells.
+            if (mode == FloorInfoAnalyzer.ScanMode.VIDEO_INPUT) return;
             Cells[1].Value = Src.SegmentTime?.ToString(@"m\:ss\.ff") ?? "--:--";
             Cells[2].Value = Src.PassTime?.ToString(@"m\:ss\.ff") ?? "--:--";
         }

@@ -97,6 +97,7 @@ namespace MyTestOpenCV3
                 InitTickState(false);
                 var g = this.CreateGraphics();
                 floorAnalyzer = new FloorInfoAnalyzer(g.DpiX, g.DpiY) { CurrentScanMode = FloorInfoAnalyzer.ScanMode.VIDEO_INPUT };
+                floorAnalyzer.AreaSetting.CurrentStatus = ScanAreaSetting.Status.DOCK;
 
                 taskCancelSource = new CancellationTokenSource();
                 var tk = taskCancelSource.Token;
@@ -386,7 +387,8 @@ namespace MyTestOpenCV3
         }
         private void btnClose_Click(object sender, EventArgs e)
         {
-            Close();
+            // 動画解析 shows this one instance again, so it is hidden, not disposed.
+            Hide();
         }
         /// <summary>
         /// 開始時点のフレーム番号を現在の再生位置で設定する

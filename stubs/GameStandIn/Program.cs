@@ -50,9 +50,11 @@ namespace GameStandIn
                     for (int i = 0; i < (int)Math.Round(scene.Seconds * fps); i++)
                     {
                         using (var bmp = scene.Frame(i / (double)fps))
+                        // The writer takes 3 channels; copies of the screens are 32-bit ARGB.
                         using (var mat = bmp.ToMat())
+                        using (var bgr = mat.Channels() == 4 ? mat.CvtColor(ColorConversionCodes.BGRA2BGR) : mat.Clone())
                         {
-                            writer.Write(mat);
+                            writer.Write(bgr);
                         }
                     }
                 }
