@@ -11,11 +11,9 @@ using Xunit;
 
 namespace MyTestOpenCV3.Tests
 {
-    public class VideoFormTest
+    [Collection("X display")]
+    public class VideoFormTest : FormTestBase
     {
-        static object Field(object o, string name) =>
-            o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
         /// <summary>
         /// A stand-in run (inn, floors 1-3 of フェイの最終問題, back to the inn) scanned by SCAN START
         /// over the whole frame, as AREA sets it.
@@ -23,46 +21,34 @@ namespace MyTestOpenCV3.Tests
         [Fact]
         public void ScanReadsFloorsAndRecordsTheReturnToTheInn()
         {
-            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "videoform_" + Guid.NewGuid().ToString("N"))).FullName;
-            var cwd = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = dir;
-            try
+            var video = Path.Combine(WorkDir, "run.mp4");
+            GameStandIn.Program.Main(new[] { "--dungeon", "fei", "--floors", "3", "--map-seconds", "1", "--video", video });
+            using (var form = new VideoForm())
+            using (var vcap = new VideoCapture(video))
             {
-                var video = Path.Combine(dir, "run.mp4");
-                GameStandIn.Program.Main(new[] { "--dungeon", "fei", "--floors", "3", "--map-seconds", "1", "--video", video });
-                using (var form = new VideoForm())
-                using (var vcap = new VideoCapture(video))
-                {
-                    form.Show();
-                    // The return to the inn clears the floor grid, so its rows are kept as they come.
-                    var rows = new List<DataGridViewRow>();
-                    var grid = (DataGridView)Field(form, "dataGridView1");
-                    grid.RowsAdded += (s, e) => rows.Add(grid.Rows[e.RowIndex]);
-                    // LOAD and AREA: the video, and the whole frame as the game area.
-                    typeof(VideoForm).GetField("vcap", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, vcap);
-                    var tickState = (TickScanState)Field(form, "tickState");
-                    tickState.TargetArea = new ScanAreaInfo { Rect = new Rectangle(0, 0, vcap.FrameWidth, vcap.FrameHeight) };
+                form.Show();
+                // The return to the inn clears the floor grid, so its rows are kept as they come.
+                var rows = new List<DataGridViewRow>();
+                var grid = Field<DataGridView>(form, "dataGridView1");
+                grid.RowsAdded += (s, e) => rows.Add(grid.Rows[e.RowIndex]);
+                // LOAD and AREA: the video, and the whole frame as the game area.
+                typeof(VideoForm).GetField("vcap", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, vcap);
+                Field<TickScanState>(form, "tickState").TargetArea = new ScanAreaInfo { Rect = new Rectangle(0, 0, vcap.FrameWidth, vcap.FrameHeight) };
 
-                    typeof(VideoForm).GetMethod("button2_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-                    var scan = (Task)Field(form, "scanTask");
-                    // The scan hands its rows to the grid through Invoke, so the test thread pumps messages.
-                    while (!scan.IsCompleted) Application.DoEvents();
+                Call(form, "button2_Click", null, EventArgs.Empty);
+                var scan = Field<Task>(form, "scanTask");
+                // The scan hands its rows to the grid through Invoke, so the test thread pumps messages.
+                while (!scan.IsCompleted) Application.DoEvents();
 
-                    Assert.Equal(new object[] { 1, 2, 3 }, rows.Select(r => r.Cells[0].Value));
-                    // A floor lasts fade + banner + map = 2.8 s = 84 frames: 区間フレーム, and 区間タイム in whole seconds.
-                    Assert.Equal(new object[] { 84L, 84L }, rows.Skip(1).Select(r => r.Cells[grid.Columns["SegFrame"].Index].Value));
-                    Assert.Equal(new object[] { "0:02.00", "0:02.00" }, rows.Skip(1).Select(r => r.Cells[grid.Columns["Time"].Index].Value));
-                    var records = (DataGridView)Field(form, "TARecordGridView");
-                    Assert.Equal(1, records.Rows.Count);
-                    Assert.Equal("フェイの最終問題", records.Rows[0].Cells[1].Value);
-                    var summary = Utils.JsonUtil.LoadJson<RecordListForm.RecordSummary>("records/video_summary.json");
-                    Assert.Equal(ScanStatus.DungeonProgress.FAILED, summary.records.Single().progress);
-                }
-            }
-            finally
-            {
-                Environment.CurrentDirectory = cwd;
-                Directory.Delete(dir, true);
+                Assert.Equal(new object[] { 1, 2, 3 }, rows.Select(r => r.Cells[0].Value));
+                // A floor lasts fade + banner + map = 2.8 s = 84 frames: 区間フレーム, and 区間タイム in whole seconds.
+                Assert.Equal(new object[] { 84L, 84L }, rows.Skip(1).Select(r => r.Cells[grid.Columns["SegFrame"].Index].Value));
+                Assert.Equal(new object[] { "0:02.00", "0:02.00" }, rows.Skip(1).Select(r => r.Cells[grid.Columns["Time"].Index].Value));
+                var records = Field<DataGridView>(form, "TARecordGridView");
+                Assert.Equal(1, records.Rows.Count);
+                Assert.Equal("フェイの最終問題", records.Rows[0].Cells[1].Value);
+                var summary = Utils.JsonUtil.LoadJson<RecordListForm.RecordSummary>("records/video_summary.json");
+                Assert.Equal(ScanStatus.DungeonProgress.FAILED, summary.records.Single().progress);
             }
         }
     }
