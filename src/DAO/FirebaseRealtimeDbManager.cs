@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using MyTestOpenCV3.Models;
 using MyTestOpenCV3.Utils;
@@ -27,6 +29,7 @@ namespace MyTestOpenCV3.DAO
         private readonly string url;
         private readonly string apiKey;
         private AuthInfo auth;
+        private readonly SemaphoreSlim authLock = new SemaphoreSlim(1, 1);
 
         public FirebaseRealtimeDbManager(string url, string apiKey)
         {
@@ -39,28 +42,31 @@ namespace MyTestOpenCV3.DAO
         /// <summary>
         /// Signs in anonymously when no sign-in is saved, refreshes an expired token, and answers
         /// whether a valid token is held. A refused refresh drops the saved sign-in, so the next
-        /// call signs in anew.
+        /// call signs in anew; an unreachable server throws and keeps it.
         /// </summary>
         public async Task<bool> ValidAndReAuth()
         {
-            var config = ConfigModel.Get();
-            auth = auth ?? JsonUtil.LoadJson<AuthInfo>(config.AuthInfoFile);
-            if (auth == null)
+            // 計測開始直後は送信が重なるので、サインインは一度にひとつ
+            await authLock.WaitAsync();
+            try
             {
-                var json = await PostAsync(string.Format(config.FirebaseSignUpUrl, apiKey),
-                    new StringContent("{\"returnSecureToken\":true}", Encoding.UTF8, "application/json"));
-                auth = new AuthInfo
+                var config = ConfigModel.Get();
+                auth = auth ?? JsonUtil.LoadJson<AuthInfo>(config.AuthInfoFile);
+                if (auth == null)
                 {
-                    IdToken = (string)json["idToken"],
-                    RefreshToken = (string)json["refreshToken"],
-                    Uid = (string)json["localId"],
-                    ExpiresAt = DateTime.UtcNow.AddSeconds((double)json["expiresIn"]),
-                };
-                JsonUtil.SaveJson(config.AuthInfoFile, auth);
-            }
-            else if (auth.ExpiresAt <= DateTime.UtcNow.AddMinutes(1))
-            {
-                try
+                    var json = await PostAsync(string.Format(config.FirebaseSignUpUrl, apiKey),
+                        new StringContent("{\"returnSecureToken\":true}", Encoding.UTF8, "application/json"));
+                    if (json == null) return false;
+                    auth = new AuthInfo
+                    {
+                        IdToken = (string)json["idToken"],
+                        RefreshToken = (string)json["refreshToken"],
+                        Uid = (string)json["localId"],
+                        ExpiresAt = DateTime.UtcNow.AddSeconds((double)json["expiresIn"]),
+                    };
+                    JsonUtil.SaveJson(config.AuthInfoFile, auth);
+                }
+                else if (auth.ExpiresAt <= DateTime.UtcNow.AddMinutes(1))
                 {
                     var json = await PostAsync(string.Format(config.FirebaseTokenRefreshUrl, apiKey),
                         new FormUrlEncodedContent(new Dictionary<string, string>
@@ -68,20 +74,24 @@ namespace MyTestOpenCV3.DAO
                             { "grant_type", "refresh_token" },
                             { "refresh_token", auth.RefreshToken },
                         }));
+                    if (json == null)
+                    {
+                        auth = null;
+                        File.Delete(config.AuthInfoFile);
+                        return false;
+                    }
                     auth.IdToken = (string)json["id_token"];
                     auth.RefreshToken = (string)json["refresh_token"];
                     auth.Uid = (string)json["user_id"];
                     auth.ExpiresAt = DateTime.UtcNow.AddSeconds((double)json["expires_in"]);
                     JsonUtil.SaveJson(config.AuthInfoFile, auth);
                 }
-                catch (HttpRequestException)
-                {
-                    auth = null;
-                    System.IO.File.Delete(config.AuthInfoFile);
-                    return false;
-                }
+                return !string.IsNullOrEmpty(auth.IdToken) && auth.ExpiresAt > DateTime.UtcNow;
             }
-            return !string.IsNullOrEmpty(auth.IdToken) && auth.ExpiresAt > DateTime.UtcNow;
+            finally
+            {
+                authLock.Release();
+            }
         }
 
         /// <summary>
@@ -112,10 +122,14 @@ namespace MyTestOpenCV3.DAO
             return $"{url}{parent.Trim('/')}/{key}.json?auth={Uri.EscapeDataString(auth?.IdToken ?? "")}";
         }
 
+        /// <summary>
+        /// A request the server refuses (4xx) answers null.
+        /// </summary>
         private static async Task<JObject> PostAsync(string requestUrl, HttpContent content)
         {
             using (var response = await http.PostAsync(requestUrl, content))
             {
+                if ((int)response.StatusCode >= 400 && (int)response.StatusCode < 500) return null;
                 response.EnsureSuccessStatusCode();
                 return JObject.Parse(await response.Content.ReadAsStringAsync());
             }

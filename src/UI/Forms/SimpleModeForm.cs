@@ -576,7 +576,7 @@ namespace MyTestOpenCV3.UI.Forms
                     return;
                 }
 
-                if (row.Prev == null || row.Src.Progress == ScanStatus.DungeonProgress.STARTED)
+                if (row.Prev == null)
                 {
                     await firebaseRealtimeDbManager.DeleteDataAsync(parent ?? "", ConfigModel.Get().FirebaseRTDBSector);
                 }
@@ -591,7 +591,7 @@ namespace MyTestOpenCV3.UI.Forms
                     });
                 }
 
-                if (row.Prev == null || row.Src.Progress == ScanStatus.DungeonProgress.STARTED)
+                if (row.Prev == null)
                 {
                     await firebaseRealtimeDbManager.DeleteDataAsync(parent, ConfigModel.Get().FirebaseRTDBMiniSector);
                 }
