@@ -21,8 +21,9 @@ namespace MyTestOpenCV3.UI.Forms
             InitializeComponent();
         }
 
-        private void CaptureTestForm_Shown(object sender, EventArgs e)
+        private void CaptureTestForm_Load(object sender, EventArgs e)
         {
+            // Selected before this form shows: once shown, it would be the window under the area.
             using (var selector = new RectSelector())
             {
                 selector.ShowDialog();
@@ -33,6 +34,12 @@ namespace MyTestOpenCV3.UI.Forms
                 Close();
                 return;
             }
+            // The capture reads the screen, so the form goes beside the area, not over it.
+            var origin = TargetWindowManager.GetClientOrigin(scanArea.Window.hnd);
+            var area = new Rectangle(origin.X + scanArea.Rect.X, origin.Y + scanArea.Rect.Y, scanArea.Rect.Width, scanArea.Rect.Height);
+            var screen = Screen.PrimaryScreen.Bounds;
+            Location = new Point(area.Right + Width <= screen.Right ? area.Right : Math.Max(screen.Left, area.Left - Width),
+                                 Math.Max(screen.Top, Math.Min(area.Top, screen.Bottom - Height)));
             captureTimer.Start();
         }
 
@@ -97,7 +104,8 @@ namespace MyTestOpenCV3.UI.Forms
             this.Controls.Add(this.btnTake);
             this.Name = "CaptureTestForm";
             this.Text = "キャプチャテスト";
-            this.Shown += new System.EventHandler(this.CaptureTestForm_Shown);
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+            this.Load += new System.EventHandler(this.CaptureTestForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.previewBox)).EndInit();
             this.ResumeLayout(false);
         }

@@ -48,10 +48,8 @@ namespace MyTestOpenCV3.UI.Forms
             using (var grayMat = orgMat.CvtColor(ColorConversionCodes.BGR2GRAY))
             using (var binMat = grayMat.Threshold(floorAnalyzer.ThresholdValue, 255, floorAnalyzer.ThresholdType))
             {
-                var result = floorAnalyzer.GetDungeonBase().AnalyzeFloorInfo(floorAnalyzer,
+                return floorAnalyzer.GetDungeonBase().AnalyzeFloorInfo(floorAnalyzer,
                     new ScanStatus.InputImage { OriginalImage = orgMat, BinaryImage = binMat });
-                Cv2.WaitKey(1);
-                return result;
             }
         }
 
