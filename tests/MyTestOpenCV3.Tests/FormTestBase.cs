@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -47,6 +48,23 @@ namespace MyTestOpenCV3.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>
+        /// Answers the area selection with a rectangle on the screen, as a drag would.
+        /// </summary>
+        protected static void SelectOnScreenWhenAsked(Rectangle screenRect)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var selector = Application.OpenForms.OfType<RectSelector>().FirstOrDefault();
+                if (selector == null) return;
+                timer.Stop();
+                selector.SetResult(screenRect);
+                selector.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
         }
 
         public virtual void Dispose()

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using GameStandIn;
 using MyTestOpenCV3.Analyzer;
@@ -29,7 +28,8 @@ namespace MyTestOpenCV3.Tests
     /// The image-test tools on a stand-in floor banner shown in a window on the X display; the
     /// user's drags are given to the area selections they open.
     /// </summary>
-    public class ImageToolTests : IDisposable
+    [Collection("X display")]
+    public class ImageToolTests : FormTestBase
     {
         // Below the tool forms, which the tests open at the top left.
         static readonly System.Drawing.Point ScreenAt = new System.Drawing.Point(700, 580);
@@ -37,36 +37,22 @@ namespace MyTestOpenCV3.Tests
         static readonly Rectangle Band = new Rectangle(0, GameScreens.BannerCenterY - 40, GameScreens.Width, 80);
         static readonly Rectangle Area = new Rectangle(0, GameScreens.BannerCenterY - 60, GameScreens.Width, 130);
 
-        readonly Bitmap banner;
-        readonly Form screen;
+        readonly Bitmap banner = GameScreens.Banner(7, "食神のほこら");
+        readonly GameScreenWindow screen = new GameScreenWindow(ScreenAt);
 
         public ImageToolTests()
         {
-            banner = GameScreens.Banner(7, "食神のほこら");
-            screen = new Form
-            {
-                FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Location = ScreenAt,
-                ClientSize = banner.Size, BackgroundImage = banner, ShowInTaskbar = false,
-            };
             screen.Show();
-            Pump(500);
+            screen.ShowScreen(new Bitmap(banner));
+            Pump(0.5);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             Cv2.DestroyAllWindows();
             screen.Dispose();
             banner.Dispose();
-        }
-
-        static void Pump(int milliseconds)
-        {
-            var end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            base.Dispose();
         }
 
         static Rectangle OnScreen(Rectangle r) => new Rectangle(ScreenAt.X + r.X, ScreenAt.Y + r.Y, r.Width, r.Height);
@@ -80,25 +66,8 @@ namespace MyTestOpenCV3.Tests
             form.StartPosition = FormStartPosition.Manual;
             form.Location = System.Drawing.Point.Empty;
             form.Show();
-            Pump(300);
+            Pump(0.3);
             return form;
-        }
-
-        /// <summary>
-        /// The next area selection that opens gets this drag (screen coordinates).
-        /// </summary>
-        static void SelectNext(Rectangle screenRect)
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 300 };
-            timer.Tick += (s, e) =>
-            {
-                var selector = Application.OpenForms.OfType<RectSelector>().FirstOrDefault();
-                if (selector == null) return;
-                timer.Dispose();
-                selector.SetResult(screenRect);
-                selector.DialogResult = DialogResult.OK;
-            };
-            timer.Start();
         }
 
         /// <summary>
@@ -123,10 +92,10 @@ namespace MyTestOpenCV3.Tests
         TemplateMatchTestForm MatchDigit(string source, string button)
         {
             var form = Open(new TemplateMatchTestForm());
-            SelectNext(OnScreen(Digit()));
+            SelectOnScreenWhenAsked(OnScreen(Digit()));
             Click(form, "SelectTempBtn");
             Find<RadioButton>(form, source).Checked = true;
-            SelectNext(OnScreen(Area));
+            SelectOnScreenWhenAsked(OnScreen(Area));
             Click(form, button);
             return form;
         }
@@ -185,7 +154,7 @@ namespace MyTestOpenCV3.Tests
             using (var form = MatchDigit("RadioCapture", "MatchTemplateBtn"))
             {
                 var capture = Application.OpenForms.OfType<CaptureTestForm>().Single();
-                Pump(500);
+                Pump(0.5);
                 Click(capture, "btnTake");
 
                 Assert.True(capture.IsDisposed);

@@ -45,23 +45,6 @@ namespace MyTestOpenCV3.Tests
             Assert.Equal((340, 500, splitter), (saved.MainWindowWidth, saved.MainWindowHeight, saved.SplitterDistance));
         }
 
-        /// <summary>
-        /// Answers the area selection with a rectangle on the screen, as a drag would.
-        /// </summary>
-        static void SelectOnScreenWhenAsked(Rectangle screenRect)
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var selector = Application.OpenForms.OfType<RectSelector>().FirstOrDefault();
-                if (selector == null) return;
-                timer.Stop();
-                selector.SetResult(screenRect);
-                selector.DialogResult = DialogResult.OK;
-            };
-            timer.Start();
-        }
-
         [Fact]
         public void SelectingTheDiaryMenu_SetsTheScanArea_AndTheScanReadsTheFloorsTheGameShows()
         {
