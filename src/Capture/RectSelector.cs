@@ -6,9 +6,9 @@ using System.Windows.Forms;
 namespace MyTestOpenCV3
 {
     /// <summary>
-    /// 領域選択: shows the screen as it was when opened and lets the user drag a rectangle.
-    /// ResultArea gives the window under the rectangle's centre and the rectangle relative to that
-    /// window's client area (null when cancelled with Esc).
+    /// 領域選択: shows the screen as it was when opened and lets the user drag a rectangle; it
+    /// closes when one is dragged. ResultArea gives the window under the rectangle's centre and
+    /// the rectangle relative to that window's client area.
     /// </summary>
     public class RectSelector : Form
     {
@@ -34,8 +34,6 @@ namespace MyTestOpenCV3
             ShowInTaskbar = false;
             DoubleBuffered = true;
             Cursor = Cursors.Cross;
-            KeyPreview = true;
-            KeyDown += (s, e) => { if (e.KeyCode == Keys.Escape) Close(); };
         }
 
         protected override void OnMouseDown(MouseEventArgs e)

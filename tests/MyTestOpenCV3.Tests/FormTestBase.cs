@@ -39,11 +39,11 @@ namespace MyTestOpenCV3.Tests
             return owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
         }
 
-        /// <summary>Runs the message loop (timers, paints, awaited continuations) for a while.</summary>
-        protected static void Pump(double seconds)
+        /// <summary>Runs the message loop (timers, paints, awaited continuations) for a while, or until done.</summary>
+        protected static void Pump(double seconds, Func<bool> done = null)
         {
             var until = DateTime.Now.AddSeconds(seconds);
-            while (DateTime.Now < until)
+            while (DateTime.Now < until && done?.Invoke() != true)
             {
                 Application.DoEvents();
                 Thread.Sleep(10);

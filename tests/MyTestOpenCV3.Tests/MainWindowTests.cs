@@ -39,7 +39,7 @@ namespace MyTestOpenCV3.Tests
             form.Size = new Size(340, 500);
             var splitter = Field<SplitContainer>(form, "splitContainer1").SplitterDistance;
             form.Close();
-            Pump(0.5);
+            Pump(10, () => form.IsDisposed);
 
             var saved = JsonUtil.LoadJson<ConfigModel>(Path.Combine(Path.GetDirectoryName(typeof(ConfigModel).Assembly.Location), "config.json"));
             Assert.Equal((340, 500, splitter), (saved.MainWindowWidth, saved.MainWindowHeight, saved.SplitterDistance));

@@ -29,11 +29,6 @@ namespace MyTestOpenCV3.UI.Forms
                 selector.ShowDialog();
                 scanArea = selector.ResultArea;
             }
-            if (scanArea == null)
-            {
-                Close();
-                return;
-            }
             // The capture reads the screen, so the form goes beside the area, not over it.
             var origin = TargetWindowManager.GetClientOrigin(scanArea.Window.hnd);
             var area = new Rectangle(origin.X + scanArea.Rect.X, origin.Y + scanArea.Rect.Y, scanArea.Rect.Width, scanArea.Rect.Height);

@@ -31,7 +31,6 @@ namespace MyTestOpenCV3.UI.Forms
                     selector.ShowDialog();
                     scanArea = selector.ResultArea;
                 }
-                if (scanArea == null) return;
             }
             previewBox.Image?.Dispose();
             previewBox.Image = ScreenManager.PrintScreen(scanArea);
