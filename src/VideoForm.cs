@@ -149,7 +149,7 @@ namespace MyTestOpenCV3
             using (Mat targetMat = new Mat())
             {
                 vcap.Set(VideoCaptureProperties.PosFrames, frameNo);
-                if (frameNo <= vcap.FrameCount)
+                if (frameNo < vcap.FrameCount)
                 {
                     vcap.Set(VideoCaptureProperties.PosFrames, frameNo);
                     vcap.Read(targetMat);

@@ -439,9 +439,10 @@ namespace MyTestOpenCV3.Analyzer
 					&& retInfo.Dungeon != tickState.CurrentDungeon)
 			{
 				Start(retInfo);
-				// The started dungeon's sectors, also when a forced start names a dungeon the
-				// analyzer has not read yet.
-				tickState.SetDungeon(retInfo.Dungeon, GetDungeonBase(retInfo.Dungeon).DungeonSector);
+				// Start runs before this line. GetDungeonBase() with no argument reads
+				// CurrentStatus.CurrentDungeon, which the banner or a forced start has already set
+				// to retInfo.Dungeon.
+				tickState.SetDungeon(retInfo.Dungeon, GetDungeonBase().DungeonSector);
 			}
 			// currProgress is read before tickState.Progress is updated. Once a run is COMPLETE,
 			// later results add no rows until ResetKeikoku sets Progress back to READY.

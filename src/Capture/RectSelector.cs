@@ -36,6 +36,20 @@ namespace MyTestOpenCV3
             Cursor = Cursors.Cross;
         }
 
+        /// <summary>
+        /// Shows the selector; when it returns, the windows it covered have drawn themselves again,
+        /// so a capture the caller takes next shows them and not the selection's outline.
+        /// </summary>
+        public new DialogResult ShowDialog()
+        {
+            var result = base.ShowDialog();
+            for (var until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; System.Threading.Thread.Sleep(10))
+            {
+                Application.DoEvents();
+            }
+            return result;
+        }
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
-using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using MyTestOpenCV3.DAO;
 using MyTestOpenCV3.Models;
@@ -23,16 +21,8 @@ namespace MyTestOpenCV3.Tests
 
         private FirebaseRealtimeDbManager Start(int tokenSeconds = 3600)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server = new Server(new Options { Port = port, TokenSeconds = tokenSeconds });
-
             var config = ConfigModel.LoadInstance(Path.Combine(dir, "config.json"));
-            config.FirebaseSignUpUrl = server.BaseUrl + "v1/accounts:signUp?key={0}";
-            config.FirebaseTokenRefreshUrl = server.BaseUrl + "v1/token?key={0}";
-            config.FirebaseRTDBUrl = server.BaseUrl + "db/";
+            server = FormTestBase.StartServer(new Options { TokenSeconds = tokenSeconds });
             config.AuthInfoFile = Path.Combine(dir, "firebase_auth.json");
             return new FirebaseRealtimeDbManager(config.FirebaseRTDBUrl, "standin");
         }

@@ -2,10 +2,13 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using MyTestOpenCV3.Models;
+using ServiceStandIn;
 
 namespace MyTestOpenCV3.Tests
 {
@@ -27,6 +30,27 @@ namespace MyTestOpenCV3.Tests
             config.UpdateApiUrl = "http://127.0.0.1:9/";
             config.FirebaseSignUpUrl = "http://127.0.0.1:9/signUp?key={0}";
             config.EnableSendToServer = false;
+        }
+
+        /// <summary>
+        /// The stand-in server on a free port of this machine, with the config pointed at it as the
+        /// stand-in's config.json points it.
+        /// </summary>
+        internal static Server StartServer(Options options)
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            options.Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var server = new Server(options);
+            var config = ConfigModel.Get();
+            config.UpdateApiUrl = server.BaseUrl + "api/v1/user/tools/sas";
+            config.ShirenrankUrl = server.BaseUrl.TrimEnd('/');
+            config.FirebaseSignUpUrl = server.BaseUrl + "v1/accounts:signUp?key={0}";
+            config.FirebaseTokenRefreshUrl = server.BaseUrl + "v1/token?key={0}";
+            config.FirebaseRTDBUrl = server.BaseUrl + "db/";
+            config.FirebaseRTDBAPIKey = "standin";
+            return server;
         }
 
         protected static T Field<T>(object owner, string name)
@@ -51,18 +75,27 @@ namespace MyTestOpenCV3.Tests
         }
 
         /// <summary>
-        /// Answers the area selection with a rectangle on the screen, as a drag would.
+        /// Drags a rectangle on the screen in the area selection when it opens, as the user does:
+        /// the button goes up a tick after the move, once the selection's outline is drawn.
         /// </summary>
         protected static void SelectOnScreenWhenAsked(Rectangle screenRect)
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            MouseEventArgs At(int x, int y) => new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            var down = false;
             timer.Tick += (s, e) =>
             {
-                var selector = Application.OpenForms.OfType<RectSelector>().FirstOrDefault();
+                var selector = Application.OpenForms.OfType<RectSelector>().FirstOrDefault(f => f.Visible);
                 if (selector == null) return;
+                if (!down)
+                {
+                    Call(selector, "OnMouseDown", At(screenRect.Left, screenRect.Top));
+                    Call(selector, "OnMouseMove", At(screenRect.Right, screenRect.Bottom));
+                    down = true;
+                    return;
+                }
                 timer.Stop();
-                selector.SetResult(screenRect);
-                selector.DialogResult = DialogResult.OK;
+                Call(selector, "OnMouseUp", At(screenRect.Right, screenRect.Bottom));
             };
             timer.Start();
         }

@@ -124,9 +124,14 @@ namespace MyTestOpenCV3.Tests
         {
             using (var form = MatchDigit("RadioScrn", "MatchTemplateBtn"))
             {
+                var digit = Digit();
+                // The template is the digit as the screen shows it, without the selection's outline.
+                var template = (Bitmap)Find<PictureBox>(form, "TemplatePictureBox").Image;
+                Assert.Equal(digit.Size, template.Size);
+                Assert.Empty(Enumerable.Range(0, digit.Width).SelectMany(x => Enumerable.Range(0, digit.Height)
+                    .Where(y => template.GetPixel(x, y).ToArgb() != banner.GetPixel(digit.X + x, digit.Y + y).ToArgb())));
                 var result = (Bitmap)Find<PictureBox>(form, "ResultPictureBox").Image;
                 Assert.NotNull(result);
-                var digit = Digit();
                 var at = new System.Drawing.Point(digit.X - Area.X, digit.Y - Area.Y);
                 // The best match's red box on the digit, its score in red 20 px below the box.
                 Assert.Equal(Color.Red.ToArgb(), result.GetPixel(at.X, at.Y).ToArgb());

@@ -83,5 +83,28 @@ namespace MyTestOpenCV3.Tests
             game.Close();
             Pump(0.3);
         }
+
+        [Fact]
+        public void ForcedStart_OfARunTheScanJoinedAfter2F_ReadsItAsTheChosenDungeon_AndSavesItsClear()
+        {
+            var form = new SimpleModeForm();
+            form.Show();
+            Pump(0.3);
+            var player = new StandInPlayer(Field<FloorInfoAnalyzer>(form, "FloorAnalyzer"), Field<TickScanState>(form, "TickState"));
+
+            Field<ToolStripMenuItem>(form, "tsItemTM").PerformClick();
+            // From the fade into 3F: the inn and floors 1-2 went by before the scan started.
+            player.Play(StandInPlayer.Scenes("tm", 30, 3).Skip(3));
+
+            // The run is saved at its clear; the return to the inn after it clears the rows.
+            var saved = JsonUtil.LoadJson<RecordListForm.RecordSummary>("records/summary.json").records.Single();
+            var rows = JsonUtil.LoadJson<TARecord>("records/" + saved.filename).ScanList;
+            Assert.All(rows, r => Assert.Equal(ScanStatus.Dungeon.TM, r.Dungeon));
+            Assert.Equal(new[] { 1, 3 }, rows.Take(2).Select(r => r.FloorNumber));
+            Assert.Equal((ScanStatus.DungeonProgress.COMPLETE, 30), (rows.Last().Progress, rows.Last().FloorNumber));
+            Assert.Equal(("テーブルマウンテン", ScanStatus.DungeonProgress.BEST), (saved.dungeon, saved.progress));
+            // Before its scan timer captures an area no one selected here.
+            form.Dispose();
+        }
     }
 }

@@ -22,6 +22,8 @@ namespace MyTestOpenCV3.Tests
         {
             var analyzer = Field<FloorInfoAnalyzer>(form, "FloorAnalyzer");
             var tickState = Field<TickScanState>(form, "TickState");
+            // As reading the banner's name sets it.
+            analyzer.CurrentStatus.CurrentDungeon = Dungeon.SYOKU;
             var time = TimeSpan.Zero;
             for (int floor = 1; floor <= floorSeconds.Length; floor++)
             {

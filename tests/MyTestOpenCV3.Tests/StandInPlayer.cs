@@ -15,19 +15,26 @@ namespace MyTestOpenCV3.Tests
     /// </summary>
     public class StandInPlayer
     {
-        public readonly FloorInfoAnalyzer Analyzer = new FloorInfoAnalyzer(96, 96);
-        public readonly TickScanState TickState = new TickScanState();
+        public readonly FloorInfoAnalyzer Analyzer;
+        public readonly TickScanState TickState;
         public readonly List<ScanResult> Rows = new List<ScanResult>();
         public readonly List<(TimeSpan? time, ScanResult last)> Saves = new List<(TimeSpan?, ScanResult)>();
 
-        public StandInPlayer(string menu = "new")
+        /// <summary>Plays into an analyzer and scan state that a form has joined.</summary>
+        public StandInPlayer(FloorInfoAnalyzer analyzer, TickScanState tickState, string menu = "new")
         {
+            Analyzer = analyzer;
+            TickState = tickState;
             using (var screen = GameScreens.DiaryMenu(menu))
             {
                 var found = new MenuAnalyzer(96, 96).MatchTemplate(screen);
                 TickState.TargetArea.Rect = Analyzer.LoadScanSetting(found.Template.Name, found.Rect, new Rectangle(0, 0, screen.Width, screen.Height));
                 Analyzer.AreaSetting.CurrentStatus = ScanAreaSetting.Status.AUTO_SET;
             }
+        }
+
+        public StandInPlayer(string menu = "new") : this(new FloorInfoAnalyzer(96, 96), new TickScanState(), menu)
+        {
             var grid = new DataGridView();
             grid.Columns.Add("Floor", "F");
             grid.Columns.Add("Time", "区間");

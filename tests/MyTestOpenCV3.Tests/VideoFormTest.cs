@@ -51,5 +51,37 @@ namespace MyTestOpenCV3.Tests
                 Assert.Equal(ScanStatus.DungeonProgress.FAILED, summary.records.Single().progress);
             }
         }
+
+        [Fact]
+        public void PreviewShowsTheLastFrame_AndTheTrackBarsEndKeepsIt()
+        {
+            var video = Path.Combine(WorkDir, "run.mp4");
+            GameStandIn.Program.Main(new[] { "--dungeon", "syoku", "--floors", "1", "--map-seconds", "1", "--video", video });
+            using (var form = new VideoForm())
+            using (var vcap = new VideoCapture(video))
+            using (var frame = new Mat())
+            using (var last = new Mat())
+            {
+                form.Show();
+                while (vcap.Read(frame)) frame.CopyTo(last);
+                typeof(VideoForm).GetField("vcap", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, vcap);
+                var preview = Field<PictureBox>(form, "pictureBox1");
+
+                Field<TextBox>(form, "CurrentFrameNo").Text = (vcap.FrameCount - 1).ToString();
+                var shown = (Bitmap)preview.Image;
+                using (var lastBitmap = OpenCvSharp.Extensions.BitmapConverter.ToBitmap(last))
+                using (var expected = new Bitmap(lastBitmap, preview.Width, preview.Height))
+                {
+                    Assert.Empty(Enumerable.Range(0, expected.Width).SelectMany(x => Enumerable.Range(0, expected.Height)
+                        .Where(y => shown.GetPixel(x, y).ToArgb() != expected.GetPixel(x, y).ToArgb())));
+                }
+
+                var bar = Field<TrackBar>(form, "trackBar1");
+                bar.Value = bar.Maximum;
+                Call(form, "trackBar1_Scroll", bar, EventArgs.Empty);
+                Assert.Equal(vcap.FrameCount.ToString(), Field<TextBox>(form, "CurrentFrameNo").Text);
+                Assert.Same(shown, preview.Image);
+            }
+        }
     }
 }

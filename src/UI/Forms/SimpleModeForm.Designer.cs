@@ -786,7 +786,6 @@ namespace MyTestOpenCV3.UI.Forms
             this.linkLabel2.TabStop = true;
             this.linkLabel2.Text = "タイミングモニター";
             this.linkLabel2.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel2_LinkClicked);
-            this.linkLabel2.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel2_LinkClicked);
             // 
             // textBoxName
             // 

@@ -107,6 +107,7 @@ namespace MyTestOpenCV3.UI.Forms
                         {
                             TimeLabelResponsive = false;
                             TimeLabel.Font = new Font(TimeLabel.Font.FontFamily, cfg.TimeLabelFontSize);
+                            toolStripMenuItem7.Checked = false;
                             if (cfg.TimeLabelFontSize == 24f) toolStripMenuItem2.Checked = true;
                             else if (cfg.TimeLabelFontSize == 32f) toolStripMenuItem3.Checked = true;
                             else if (cfg.TimeLabelFontSize == 48f) toolStripMenuItem4.Checked = true;
@@ -182,6 +183,7 @@ namespace MyTestOpenCV3.UI.Forms
             textBoxCombineKey.Text = ConfigModel.Get().CombineKey;
             textBoxName.Text    = ConfigModel.Get().UserName?.Trim();
             textBoxChannnelUrl.Text = ConfigModel.Get().ChannelUrl?.Trim();
+            UserHash = ConfigModel.Get().UserHash ?? "";
             tsMenuItemLegacy.Checked = ConfigModel.Get().UseLegacyCapture;
             checkBoxSendServer.Checked = ConfigModel.Get().EnableSendToServer;
 
@@ -602,7 +604,7 @@ namespace MyTestOpenCV3.UI.Forms
                     {
                         SectorColor = resultScan.MiniSectorColor,
                         Size = resultScan.MiniSectorSize,
-                        SectorTime = resultScan.SectorTime?.ToString("h\\:mm\\:ss\\.ff")
+                        SectorTime = resultScan.MiniSectorTime?.ToString("h\\:mm\\:ss\\.ff")
                     });
                 }
 
@@ -731,6 +733,7 @@ namespace MyTestOpenCV3.UI.Forms
         {
             FloorAnalyzer.ResetKeikoku(TickState, new ScanResult());
             func2_StartScan();
+            FloorAnalyzer.CurrentStatus.CurrentDungeon = dungeon;
             FloorAnalyzer.EvalResult(TickState, new ScanResult(
                 dungeon, 1, "", new TimeSpan(), 0, 0, 0, ScanStatus.DungeonProgress.STARTED));
             scanStatusText.Text = TickState.ScanStatusText;
