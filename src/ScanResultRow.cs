@@ -32,11 +32,9 @@ namespace MyTestOpenCV3
                     Cells[1].Value = splitFrame;
                     Cells[2].Value = passFrame;
                     Cells[3].Value = replayFrame;
-                    // The integer division drops part seconds, so "ff" always shows 00; for
-                    // example 95 frames at 30 fps gives 0:03.00.
-                    Cells[5].Value = (new TimeSpan(0, 0, (int)(splitFrame/fps))).ToString(@"m\:ss\.ff");
-                    Cells[4].Value = (new TimeSpan(0, 0, (int)(passFrame /fps))).ToString(@"m\:ss\.ff");
-                    Cells[6].Value = (new TimeSpan(0, 0, (int)(replayFrame/fps))).ToString(@"m\:ss\.ff");
+                    Cells[5].Value = TimeSpan.FromSeconds(splitFrame / (double)fps).ToString(@"m\:ss\.ff");
+                    Cells[4].Value = TimeSpan.FromSeconds(passFrame / (double)fps).ToString(@"m\:ss\.ff");
+                    Cells[6].Value = TimeSpan.FromSeconds(replayFrame / (double)fps).ToString(@"m\:ss\.ff");
                     break;
                 case FloorInfoAnalyzer.ScanMode.SCREEN_CAPTURE:
                 default:
@@ -59,7 +57,7 @@ namespace MyTestOpenCV3
             // Video rows keep their frame counts in these cells.
             if (mode == FloorInfoAnalyzer.ScanMode.VIDEO_INPUT) return;
             Cells[1].Value = Src.SegmentTime?.ToString(@"m\:ss\.ff") ?? "--:--";
-            Cells[2].Value = Src.PassTime?.ToString(@"m\:ss\.ff") ?? "--:--";
+            Cells[2].Value = (Src.PassTime?.Hours >= 1 ? Src.PassTime?.ToString(@"h\:mm\:ss\.ff") : Src.PassTime?.ToString(@"m\:ss\.ff")) ?? "--:--";
         }
 
         public override string ToString()

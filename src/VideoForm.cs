@@ -33,6 +33,8 @@ namespace MyTestOpenCV3
         List<(string, List<ScanResultRow>)> recordList = new List<(string, List<ScanResultRow>)>();
         TickScanState tickState;
         VideoCapture vcap;
+        // The preview (UI thread) and the scan (pool thread) seek and read vcap one at a time.
+        readonly object vcapLock = new object();
         string fileName;
         CancellationTokenSource taskCancelSource;
         Task scanTask;
@@ -66,7 +68,11 @@ namespace MyTestOpenCV3
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 fileName = openFileDialog.FileName;
-                vcap = new VideoCapture(fileName);
+                lock (vcapLock)
+                {
+                    vcap?.Dispose();
+                    vcap = new VideoCapture(fileName);
+                }
                 PreviewFrame(0);
                 CurrentFrameNo.Text = "0";
                 btnArea.Enabled = true;
@@ -97,6 +103,7 @@ namespace MyTestOpenCV3
                 InitTickState(false);
                 var g = this.CreateGraphics();
                 floorAnalyzer = new FloorInfoAnalyzer(g.DpiX, g.DpiY) { CurrentScanMode = FloorInfoAnalyzer.ScanMode.VIDEO_INPUT };
+                g.Dispose();
                 floorAnalyzer.AreaSetting.CurrentStatus = ScanAreaSetting.Status.DOCK;
 
                 taskCancelSource = new CancellationTokenSource();
@@ -108,11 +115,14 @@ namespace MyTestOpenCV3
                 int endFrameNo = -1;
                 Int32.TryParse(EndFrameNo.Text, out endFrameNo);
                 // A zero, negative, unparsable or too-large end falls back to the last frame. For
-                // example, an empty box with 36000 frames scans up to 36000.
-                endFrameNo = endFrameNo > 0 && endFrameNo <= vcap.FrameCount ? endFrameNo : vcap.FrameCount;
+                // example, an empty box with 36000 frames scans up to 35999.
+                endFrameNo = endFrameNo > 0 && endFrameNo < vcap.FrameCount ? endFrameNo : vcap.FrameCount - 1;
                 // The token is also passed to Task.Run, so a cancel before the task starts means
                 // ExecuteScan never runs.
                 scanTask = Task.Run(() => ExecuteScan(startFrameNo, endFrameNo, tk), tk);
+                // A scan that ends on its own is stopped as the button stops it.
+                var source = taskCancelSource;
+                scanTask.ContinueWith(t => BeginInvoke((MethodInvoker)(() => { if (taskCancelSource == source) button2_Click(sender, e); })));
                 btnScanStartStop.Text = "SCAN\nSTOP";
             }
         }
@@ -146,6 +156,7 @@ namespace MyTestOpenCV3
         /// </summary>
         private void PreviewFrame(int frameNo, Rect clip = new Rect())
         {
+            lock (vcapLock)
             using (Mat targetMat = new Mat())
             {
                 vcap.Set(VideoCaptureProperties.PosFrames, frameNo);
@@ -180,10 +191,13 @@ namespace MyTestOpenCV3
             int updateWindowInterval = 300;
             using (var cutMat = new Mat())
             {
-                vcap.Set(VideoCaptureProperties.PosFrames, frameNo);
-                // The rate is truncated to an int, so 29.97 fps becomes 29 and falls in the
-                // 30-or-less band.
-                tickState.videoFps = (int)vcap.Get(VideoCaptureProperties.Fps);
+                lock (vcapLock)
+                {
+                    vcap.Set(VideoCaptureProperties.PosFrames, frameNo);
+                    // The rate is truncated to an int, so 29.97 fps becomes 29 and falls in the
+                    // 30-or-less band.
+                    tickState.videoFps = (int)vcap.Get(VideoCaptureProperties.Fps);
+                }
                 tickState.interval = TickScanState.Interval.LOW;
 
                 // Steps are in video frames. At 30 fps or less, HIGH steps 2 and LOW steps 3;
@@ -204,8 +218,11 @@ namespace MyTestOpenCV3
                     {
                         cancelToken.ThrowIfCancellationRequested();
 
-                        vcap.Set(VideoCaptureProperties.PosFrames, frameNo);
-                        vcap.Read(cutMat);
+                        lock (vcapLock)
+                        {
+                            vcap.Set(VideoCaptureProperties.PosFrames, frameNo);
+                            vcap.Read(cutMat);
+                        }
 
                         skippedFrameCount++;
                         // The count is of processed frames, not video frames. At a step of 3, the
@@ -277,8 +294,9 @@ namespace MyTestOpenCV3
                     {
                         return;
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        this.Invoke((MethodInvoker)(() => MessageBox.Show("エラーが発生しました。\n" + ex.Message)));
                         return;
                     }
                     finally
@@ -328,15 +346,16 @@ namespace MyTestOpenCV3
                 int cy = (int)Math.Floor((r.ResultArea.Rect.Y - pictureBox1.Top) * heightRatio);
                 int cw = (int)Math.Floor((r.ResultArea.Rect.Width) * widthRatio);
                 int ch = (int)Math.Floor((r.ResultArea.Rect.Height) * heightRatio);
-                // Only the upper end is clamped. A selection left of or above the box still gives
-                // a negative origin.
                 cx = cx > vcap.FrameWidth ? vcap.FrameWidth : cx;
                 cy = cy > vcap.FrameHeight ? vcap.FrameHeight : cy;
                 cw = cw > vcap.FrameWidth ? vcap.FrameWidth : cw;
                 ch = ch > vcap.FrameHeight ? vcap.FrameHeight : ch;
 
 
-                r.ResultArea.Rect = new Rectangle(cx, cy, cw, ch);
+                // The area is cut to the frame. One that misses the frame is empty, which reads the
+                // whole frame.
+                var area = Rectangle.Intersect(new Rectangle(cx, cy, cw, ch), new Rectangle(0, 0, vcap.FrameWidth, vcap.FrameHeight));
+                r.ResultArea.Rect = area.Width > 0 && area.Height > 0 ? area : Rectangle.Empty;
                 tickState.TargetArea = r.ResultArea;
                 tickState.TargetArea.Window.dc = TargetWindowManager.WindowHandleUtil.GetDC(tickState.TargetArea.Window.hnd);
                 // Int32.Parse throws if the current frame box does not hold a number.
@@ -478,14 +497,13 @@ namespace MyTestOpenCV3
                     }
                 };
                 newRecord.CreateCells(TARecordGridView);
-                // Frames are turned into seconds at a fixed 0.0333 s per frame and rounded to
-                // whole seconds, so the hundredths always show 00. For example, 5400 frames gives
-                // 179.82, which rounds to 180 and shows 00:03:00.00.
+                // Frames are turned into seconds at the video's frame rate. For example, 5400 frames
+                // at 30 fps shows 00:03:00.00.
                 newRecord.Cells[0].Value =
-                    TimeSpan.FromSeconds(Math.Round(endRow.Src.StartVideoFrameNo * 0.0333, 0)).ToString(@"hh\:mm\:ss\.ff");
+                    TimeSpan.FromSeconds(endRow.Src.StartVideoFrameNo / (double)tickState.videoFps).ToString(@"hh\:mm\:ss\.ff");
                 newRecord.Cells[1].Value = newRecord.src.dungeon;
                 newRecord.Cells[2].Value =
-                    TimeSpan.FromSeconds(Math.Round((end - start) * 0.0333, 0)).ToString(@"hh\:mm\:ss\.ff");
+                    TimeSpan.FromSeconds((end - start) / (double)tickState.videoFps).ToString(@"hh\:mm\:ss\.ff");
 
                 // A run that is not complete shows the floor of the row before the last one, or 0F
                 // if there is none.

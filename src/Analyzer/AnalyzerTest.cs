@@ -55,6 +55,7 @@ namespace MyTestOpenCV3.Analyzer
             }
             Cv2.ImShow("binMat", binMat);
             Cv2.ImShow("orgMat", orgMat);
+            foreach (var c in contours) c.Dispose();
         }
     }
 }

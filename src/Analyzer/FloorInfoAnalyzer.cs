@@ -247,7 +247,10 @@ namespace MyTestOpenCV3.Analyzer
 								{
 									// スクリーンショット保存
 									string saveFileName = $"{DateTime.Now.ToShortTimeString().Replace(":", "_")}_{ret.FloorNumber}.jpg";
-									BitmapConverter.ToMat(videoImage).SaveImage(saveFileName);
+									using (var saveMat = BitmapConverter.ToMat(videoImage))
+									{
+										saveMat.SaveImage(saveFileName);
+									}
 								}
 							}
 							return ret;
@@ -389,7 +392,7 @@ namespace MyTestOpenCV3.Analyzer
 				// 解析スピードの計算
 				tickState.ElapsedMillList.Add(elapsedMillSec);
 				// 解析時間の平均を更新する。
-				if (tickState.ElapsedMillList.Count >= MAX_ELAPSED_MILL_COUNT)
+				if (tickState.ElapsedMillList.Count >= TickScanState.MAX_ELAPSED_MILL_COUNT)
 				{
 					tickState.ScanAverage = Math.Round(tickState.ElapsedMillList.Average(), 0);
 					tickState.ElapsedMillList.Clear();

@@ -46,7 +46,10 @@ namespace MyTestOpenCV3.Analyzer
         public Bitmap GetTemplate(int width, int height, System.Drawing.Bitmap templateBmp)
         {
             // Convert.ToInt16 throws OverflowException for sizes outside -32768..32767.
-            return GetImage(new Bitmap(templateBmp, Convert.ToInt16(width), Convert.ToInt16(height)));
+            using (var resized = new Bitmap(templateBmp, Convert.ToInt16(width), Convert.ToInt16(height)))
+            {
+                return GetImage(resized);
+            }
         }
 
         /// <summary>
@@ -131,6 +134,7 @@ namespace MyTestOpenCV3.Analyzer
             // assume a mode where larger means better.
             Point right_bottom_max = new Point(maxloc.X + templateMat.Width, maxloc.Y + templateMat.Height);
             targetMat.Rectangle(left_top_max, right_bottom_max, Scalar.Red, 1, LineTypes.Link8, 0);
+            result.Dispose();
 
             return (targetMat, maxloc, maxval);
 

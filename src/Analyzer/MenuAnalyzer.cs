@@ -73,8 +73,10 @@ namespace MyTestOpenCV3.Analyzer
                         using (Mat templateMat = ColorConverter.ToMat(templateImage))
                         using (Mat templateGrayMat = templateMat.CvtColor(ColorConversionCodes.RGBA2GRAY))
                         using (Mat templateResholdMat = templateGrayMat.Threshold(ThresholdValue, 255, ThresholdType))
+                        using (Mat targetMat = candidateMat.Clone())
                         {
-                            var ret = base.MatchTemplate(candidateMat, templateResholdMat);
+                            // The match draws its hits on the target, so each template gets a clean copy.
+                            var ret = base.MatchTemplate(targetMat, templateResholdMat);
                             return (tmp, maxVal: ret.Item3);
                         }
                     }).OrderByDescending(tmpRet => tmpRet.maxVal)

@@ -176,10 +176,11 @@ namespace MyTestOpenCV3.Dungeons
                     {
                         using (Bitmap bmp = analyzer.GetTemplate(targetMat.Width, targetMat.Height, tmp.Image))
                         using (var template = BitmapConverter.ToMat(bmp))
+                        using (var target = targetMat.Clone())
                         {
                             analyzer.CvImShow("targetMat", targetMat);
                             analyzer.CvImShow("scaledTmpBmp", template);
-                            return analyzer.MatchTemplate(targetMat, template).maxVal >= acceptValue;
+                            return analyzer.MatchTemplate(target, template).maxVal >= acceptValue;
                         }
                     });
                 }
@@ -194,8 +195,9 @@ namespace MyTestOpenCV3.Dungeons
                     tmp.Hit = false;
                     using (Bitmap bmp = analyzer.GetTemplate(targetMat.Width, targetMat.Height, tmp.TemplateImage))
                     using (var template = BitmapConverter.ToMat(bmp))
+                    using (var target = targetMatGray.Clone())
                     {
-                        var matchResult = analyzer.MatchTemplate(targetMatGray, template);
+                        var matchResult = analyzer.MatchTemplate(target, template);
                         tmp.ResultVal = matchResult.maxVal;
                         
                     }
@@ -221,8 +223,9 @@ namespace MyTestOpenCV3.Dungeons
                     tmp.Hit = false;
                     using (Bitmap bmp = analyzer.GetTemplate(targetMat.Width, targetMat.Height, tmp.TemplateImage))
                     using (var template = BitmapConverter.ToMat(bmp))
+                    using (var target = targetMatGray.Clone())
                     {
-                        var matchResult = analyzer.MatchTemplate(targetMatGray, template);
+                        var matchResult = analyzer.MatchTemplate(target, template);
                         tmp.ResultVal = matchResult.maxVal;
                         return new { ResultVal=tmp.ResultVal, tmp= tmp };
 
@@ -273,6 +276,7 @@ namespace MyTestOpenCV3.Dungeons
                 // Draws on orgMat for the debug view; the caller's ROI mat is modified.
                 Cv2.Rectangle(orgMat, rect, Scalar.Yellow);
             });
+            foreach (var c in cnts) c.Dispose();
             var rst = (floorNumberRects: new List<Rect>(), floorNameRects: new List<Rect>());
             switch (rectsList.Count)
             {
@@ -389,6 +393,7 @@ namespace MyTestOpenCV3.Dungeons
             rsltRect = new Rect(l, t, r - l + 1, b - t + 1);
             var clipped = binMat.CloneEx(rsltRect);
             floorName = this.MatchTemplateFloorName(analyzer, clipped, FloorNameTemplates);
+            clipped.Dispose();
             Cv2.Rectangle(orgMat, rsltRect, Scalar.Green);
             return (floorName, rsltRect);
         }

@@ -149,7 +149,8 @@ namespace MyTestOpenCV3.Dungeons
                     // The template is sized to the found box so the match compares like-sized
                     // images.
                     using (Mat target = clipAfter.CloneEx(hitContour.BoundingRect()))
-                    using (var img = new Bitmap(Properties.Resources.next))
+                    using (var next = Properties.Resources.next)
+                    using (var img = new Bitmap(next))
                     using (Bitmap bitmapRed = analyzer.GetTemplate(target.Width, target.Height, img))
                     using (Mat templateMat = BitmapConverter.ToMat(bitmapRed))
                     using (Mat targetMatGray = target.CvtColor(ColorConversionCodes.GRAY2BGR))

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using GameStandIn;
@@ -20,6 +21,8 @@ namespace MyTestOpenCV3.Tests
                     Assert.True(result.Result);
                     Assert.Equal(menu.Value, result.Template.Name);
                     Assert.Equal(GameScreens.MenuBox, new Rectangle(result.Rect.X, result.Rect.Y, result.Rect.Width, result.Rect.Height));
+                    // The templates tried before it leave the screen as it was.
+                    Assert.Equal(analyzer.MatchTemplate(screen, new List<MenuTemplate> { result.Template }, 0.6).MatchRate, result.MatchRate);
                 }
             }
             using (var map = GameScreens.Map("3F  Lv2  HP 20/20  111G", 3))

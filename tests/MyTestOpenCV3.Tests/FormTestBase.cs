@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -72,6 +73,22 @@ namespace MyTestOpenCV3.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>Answers each message box as it opens (No, or closes one with only OK) and keeps its text.</summary>
+        protected static System.Windows.Forms.Timer AnswerMessageBoxes(List<string> texts)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    texts.Add(Field<string>(box, "msgbox_text"));
+                    box.DialogResult = DialogResult.No;
+                }
+            };
+            timer.Start();
+            return timer;
         }
 
         /// <summary>

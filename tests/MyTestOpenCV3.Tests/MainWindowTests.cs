@@ -85,6 +85,22 @@ namespace MyTestOpenCV3.Tests
         }
 
         [Fact]
+        public void ARowsTotalPastAnHour_ShowsTheHour_WhenTheNextFloorSetsIt()
+        {
+            var form = new SimpleModeForm();
+            form.Show();
+            Pump(0.3);
+            var analyzer = Field<FloorInfoAnalyzer>(form, "FloorAnalyzer");
+            var tickState = Field<TickScanState>(form, "TickState");
+            analyzer.CurrentStatus.CurrentDungeon = ScanStatus.Dungeon.SYOKU;
+            analyzer.EvalResult(tickState, new ScanResult(ScanStatus.Dungeon.SYOKU, 1, "食神のほこら", System.TimeSpan.FromMinutes(59), 0, 0, 0, ScanStatus.DungeonProgress.STARTED));
+            analyzer.EvalResult(tickState, new ScanResult(ScanStatus.Dungeon.SYOKU, 2, "食神のほこら", System.TimeSpan.FromMinutes(61.5), 0, 0, 0, ScanStatus.DungeonProgress.STARTED));
+
+            Assert.Equal("1:01:30.00", Field<DataGridView>(form, "floorDataGrid").Rows[0].Cells[2].Value);
+            form.Dispose();
+        }
+
+        [Fact]
         public void ForcedStart_OfARunTheScanJoinedAfter2F_ReadsItAsTheChosenDungeon_AndSavesItsClear()
         {
             var form = new SimpleModeForm();

@@ -775,6 +775,7 @@ namespace MyTestOpenCV3.UI.Forms
             this.textBoxChannnelUrl.Size = new System.Drawing.Size(214, 19);
             this.textBoxChannnelUrl.TabIndex = 2;
             this.textBoxChannnelUrl.TextChanged += new System.EventHandler(this.textBoxChannnelUrl_TextChanged);
+            this.textBoxChannnelUrl.LostFocus += new System.EventHandler(this.textBoxChannnelUrl_TextChanged);
             // 
             // linkLabel2
             // 

@@ -134,6 +134,7 @@ namespace MyTestOpenCV3.UI.Forms
             Graphics graphics = CreateGraphics();
             FloorAnalyzer = new FloorInfoAnalyzer(graphics.DpiX, graphics.DpiY);
             MenuAnalyzer = new MenuAnalyzer(graphics.DpiX, graphics.DpiY);
+            graphics.Dispose();
 
             LoadRecordSummary();
             recordListForm = new RecordListForm(FloorAnalyzer, recordSummary);
@@ -626,7 +627,7 @@ namespace MyTestOpenCV3.UI.Forms
                         AverageTimeLast5 = TickState.AverageTimeLast5(row.Src.Time).ToString("F1"),
                         prevSectorNo = row.Src.SectorNo,
                         prevSectorName = row.Src.SectorName,
-                        prevMiniSectorSize = row.Src.MiniSectorNo,
+                        prevMiniSectorSize = row.Src.MiniSectorSize,
                         prevAllSectorNo = row.Src.AllSectorNo,
                         Sectors = currentDungeonSector?.Sectors.Select(s => s.SectorName).ToArray() ?? new string[] { },
                     }
@@ -896,6 +897,8 @@ namespace MyTestOpenCV3.UI.Forms
 
         private void textBoxChannnelUrl_TextChanged(object sender, EventArgs e)
         {
+            // While the user types, the URL is checked when the box loses focus.
+            if (textBoxChannnelUrl.Focused) return;
             var url = textBoxChannnelUrl.Text.Trim();
             if (!Uri.IsWellFormedUriString(url, UriKind.Absolute)
                 || (!url.StartsWith("https://www.youtube.com")
@@ -927,7 +930,10 @@ namespace MyTestOpenCV3.UI.Forms
         private void tsMenuItemDebugForm_Click(object sender, EventArgs e)
         {
             FloorAnalyzer.isDebug = true;
-            new DebugForm(FloorAnalyzer, TargetScanAreaInfo).ShowDialog();
+            using (var form = new DebugForm(FloorAnalyzer, TargetScanAreaInfo))
+            {
+                form.ShowDialog();
+            }
             FloorAnalyzer.isDebug = false;
         }
 

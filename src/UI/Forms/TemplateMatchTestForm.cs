@@ -64,7 +64,7 @@ namespace MyTestOpenCV3.UI.Forms
         }
         /// <summary>
         /// Matches the template at each scaled size against the target and shows the best-scoring
-        /// result. Any exception is swallowed.
+        /// result. An exception is shown in a message box.
         /// </summary>
         private void MatchTemplateArea()
         {
@@ -92,14 +92,16 @@ namespace MyTestOpenCV3.UI.Forms
                 using (var graphics = CreateGraphics())
                 {
                     var analyzer = new ImageAnalyzerBase(graphics.DpiX, graphics.DpiY);
-                    var results = sizes.Select(size =>
+                    var ranked = sizes.Select(size =>
                     {
                         // Each size makes new Bitmap copies, so the usings never dispose the
                         // images held by the picture boxes.
-                        using (var img2 = analyzer.GetImage(new Bitmap(TargetPictureBox.Image)))
+                        using (var targetCopy = new Bitmap(TargetPictureBox.Image))
+                        using (var img2 = analyzer.GetImage(targetCopy))
                         using (var target = img2.ToMat())
+                        using (var templateCopy = new Bitmap(TemplatePictureBox.Image))
                         using (var imgt2 = analyzer.GetTemplate(size.Width, size.Height,
-                            new Bitmap(TemplatePictureBox.Image)))
+                            templateCopy))
                         using (var template = imgt2.ToMat())
                         {
                             analyzer.ThresholdValue = Double.TryParse(ThresouldValue.Text, out var d) ? d : 0.00;
@@ -111,19 +113,23 @@ namespace MyTestOpenCV3.UI.Forms
                                 OpenCvSharp.Scalar.Red, 1, LineTypes.AntiAlias);
                             return (score, dst: dst.ToBitmap());
                         }
-                    }).OrderByDescending((ret) => ret.score).First();
+                    }).OrderByDescending((ret) => ret.score).ToList();
+                    var results = ranked.First();
+                    // Only the best result is shown; the other sizes' images are released.
+                    ranked.Skip(1).ToList().ForEach((ret) => ret.dst.Dispose());
                     // Dispose the old result image before replacing it.
                     ResultPictureBox.Image?.Dispose();
                     ResultPictureBox.Image = results.dst;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "テンプレートマッチング", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }
         /// <summary>
-        /// Runs the feature-based match on the unscaled template. Exceptions are swallowed.
+        /// Runs the feature-based match on the unscaled template. An exception is shown in a message box.
         /// </summary>
         private void MatchTemplateAKAZE()
         {
@@ -145,8 +151,9 @@ namespace MyTestOpenCV3.UI.Forms
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "AKAZE", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
