@@ -24,6 +24,11 @@ namespace MyTestOpenCV3.Tests
 
         protected FormTestBase()
         {
+            // Mono's WindowsFormsSynchronizationContext posts to the thread that made the first
+            // control in the process, which may be another test's thread; awaited continuations
+            // here come back to this test's thread, which pumps them.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new TestThreadContext());
             Directory.CreateDirectory(WorkDir);
             Environment.CurrentDirectory = WorkDir;
             var config = ConfigModel.LoadInstance(Path.Combine(WorkDir, "no-config.json"));
@@ -122,6 +127,21 @@ namespace MyTestOpenCV3.Tests
             Environment.CurrentDirectory = previousDir;
             try { Directory.Delete(WorkDir, true); } catch (IOException) { }
         }
+    }
+
+    /// <summary>Posts to the thread that made it, through a control of its own.</summary>
+    sealed class TestThreadContext : SynchronizationContext
+    {
+        private readonly Control marshal = new Control();
+
+        public TestThreadContext()
+        {
+            marshal.CreateControl();
+        }
+
+        public override void Post(SendOrPostCallback d, object state) => marshal.BeginInvoke(d, state);
+
+        public override void Send(SendOrPostCallback d, object state) => marshal.Invoke(d, state);
     }
 
     /// <summary>A borderless window on the X display that shows the stand-in game's screens.</summary>

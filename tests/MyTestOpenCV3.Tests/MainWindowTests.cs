@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -36,6 +37,21 @@ namespace MyTestOpenCV3.Tests
             Assert.True(Field<ToolStripMenuItem>(form, "tsMenuItemLegacy").Checked);
             Assert.Equal(new Size(320, 480), form.Size);
 
+            // A channel URL typed a key at a time stays; one that is no channel URL is cleared as the box is left.
+            Field<TabControl>(form, "tabControl1").SelectedIndex = 2;
+            Field<CheckBox>(form, "checkBoxSendServer").Checked = true;
+            var channel = Field<TextBox>(form, "textBoxChannnelUrl");
+            channel.Focus();
+            foreach (var key in "no-url") channel.AppendText(key.ToString());
+            Field<TextBox>(form, "textBoxName").Focus();
+            Assert.Equal("", channel.Text);
+            channel.Focus();
+            foreach (var key in "https://www.twitch.tv/standin") channel.AppendText(key.ToString());
+            using (AnswerMessageBoxes(new List<string>()))
+            {
+                Field<Button>(form, "btnSaveUserInfo").PerformClick();
+            }
+
             form.Size = new Size(340, 500);
             var splitter = Field<SplitContainer>(form, "splitContainer1").SplitterDistance;
             form.Close();
@@ -43,6 +59,7 @@ namespace MyTestOpenCV3.Tests
 
             var saved = JsonUtil.LoadJson<ConfigModel>(Path.Combine(Path.GetDirectoryName(typeof(ConfigModel).Assembly.Location), "config.json"));
             Assert.Equal((340, 500, splitter), (saved.MainWindowWidth, saved.MainWindowHeight, saved.SplitterDistance));
+            Assert.Equal("https://www.twitch.tv/standin", saved.ChannelUrl);
         }
 
         [Fact]

@@ -116,24 +116,13 @@ namespace MyTestOpenCV3.Tests
             Pump(5, () => Field<TextBox>(form, "textBoxName").Text != "名無しの風来人");
             Assert.Equal("スタンドイン風来人", Field<TextBox>(form, "textBoxName").Text);
             Assert.Equal("https://www.youtube.com/@standin-runner", Field<TextBox>(form, "textBoxChannnelUrl").Text);
-            // A URL typed a key at a time stays; one that is no channel URL is cleared as the box is left.
-            Field<CheckBox>(form, "checkBoxSendServer").Checked = true;
-            var channel = Field<TextBox>(form, "textBoxChannnelUrl");
-            channel.Focus();
-            channel.Clear();
-            foreach (var key in "no-url") channel.AppendText(key.ToString());
-            Field<TextBox>(form, "textBoxName").Focus();
-            Assert.Equal("", channel.Text);
-            channel.Focus();
-            foreach (var key in "https://www.twitch.tv/standin") channel.AppendText(key.ToString());
-            Assert.Equal("https://www.twitch.tv/standin", channel.Text);
             Click(form, "btnSaveUserInfo");
             Assert.Equal(new[] { "ユーザー情報を保存しました。" }, messages);
             Close(form);
 
             // A new start reads config.json.
             var saved = ConfigModel.LoadInstance(Path.Combine(Path.GetDirectoryName(typeof(ConfigModel).Assembly.Location), "config.json"));
-            Assert.Equal(("5f2b9c0e7a1d4b3c8e6f0a2d9b7c1e4f", "https://www.twitch.tv/standin"), (saved.UserHash, saved.ChannelUrl));
+            Assert.Equal("5f2b9c0e7a1d4b3c8e6f0a2d9b7c1e4f", saved.UserHash);
             form = StartForm();
             Field<CheckBox>(form, "checkBoxSendServer").Checked = true;
             Pump(5, () => Runner("summary") != null);
