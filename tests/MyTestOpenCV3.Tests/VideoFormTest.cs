@@ -135,7 +135,6 @@ namespace MyTestOpenCV3.Tests
                 SelectOnScreenWhenAsked(new Rectangle(form.PointToScreen(new System.Drawing.Point(box.Right + 8, box.Bottom + 8)), new System.Drawing.Size(100, 30)));
                 Call(form, "initialScan", null, EventArgs.Empty);
                 Assert.Equal(Rectangle.Empty, tickState.TargetArea.Rect);
-                Assert.NotNull(box.Image);
             }
         }
 

@@ -116,7 +116,7 @@ namespace MyTestOpenCV3.UI.Forms
                     }).OrderByDescending((ret) => ret.score).ToList();
                     var results = ranked.First();
                     // Only the best result is shown; the other sizes' images are released.
-                    ranked.Skip(1).ToList().ForEach((ret) => ret.dst.Dispose());
+                    foreach (var ret in ranked.Skip(1)) ret.dst.Dispose();
                     // Dispose the old result image before replacing it.
                     ResultPictureBox.Image?.Dispose();
                     ResultPictureBox.Image = results.dst;
