@@ -43,7 +43,7 @@ namespace MyTestOpenCV3
         /// Holds at most MAX_BUF_COUNT frames, oldest first; the list owns the Mats and disposes
         /// them.
         /// </summary>
-        List<InputImage> BufferedImgaeList { get; set; } = new List<InputImage>();
+        List<InputImage> BufferedImageList { get; set; } = new List<InputImage>();
         public const int MAX_BUF_COUNT = 10;
 
 
@@ -70,7 +70,7 @@ namespace MyTestOpenCV3
         {
             // Read elapsed time and frame span before resetting, because both are taken off the
             // result.
-            var frame = FadeOutTimer.Elapsed;
+            var fadeTime = FadeOutTimer.Elapsed;
             FadeOutTimer.Reset();
 
             var frameCount = CurrentFrameNo - FadeOutFrame;
@@ -82,9 +82,9 @@ namespace MyTestOpenCV3
 
 
             // ExcludedTime is overwritten, not added, so each result holds only its latest fade.
-            scanResult.ExcludedTime = frame;
+            scanResult.ExcludedTime = fadeTime;
             scanResult.ExcludedFrameCount = frameCount;
-            scanResult.Time = scanResult.Time - frame;
+            scanResult.Time = scanResult.Time - fadeTime;
             scanResult.FrameCount = scanResult.FrameCount - frameCount;
         }
 
@@ -163,39 +163,39 @@ namespace MyTestOpenCV3
 
         public InputImage GetScanImageTarget()
         {
-            if(BufferedImgaeList.Count >= 1)
+            if(BufferedImageList.Count >= 1)
             {
                 // Picks a frame about a third of the way back from the newest: with 10 frames the
                 // index is 6, with 1 frame it is 0.
-                var idx = BufferedImgaeList.Count - 1 - BufferedImgaeList.Count/3;
+                var idx = BufferedImageList.Count - 1 - BufferedImageList.Count/3;
                 idx = idx < 0 ?0 : idx;
-                return BufferedImgaeList[idx];
+                return BufferedImageList[idx];
             }
             // Reached only with an empty list, where indexing throws ArgumentOutOfRangeException.
-            return BufferedImgaeList[0];
+            return BufferedImageList[0];
         }
         public void AddBufferdImageList(InputImage image)
         {
             // Disposes the oldest frame before removing it, so native Mat memory stays within the
             // buffer limit.
-            if(BufferedImgaeList.Count >= MAX_BUF_COUNT)
+            if(BufferedImageList.Count >= MAX_BUF_COUNT)
             {
-                BufferedImgaeList[0].BinaryImage.Dispose();
-                BufferedImgaeList[0].OriginalImage.Dispose();
-                BufferedImgaeList.RemoveAt(0);
+                BufferedImageList[0].BinaryImage.Dispose();
+                BufferedImageList[0].OriginalImage.Dispose();
+                BufferedImageList.RemoveAt(0);
             }
-            BufferedImgaeList.Add(image);
+            BufferedImageList.Add(image);
         }
 
         public void ClearBufferdImageList()
         {
-            foreach(var img in BufferedImgaeList)
+            foreach(var img in BufferedImageList)
             {
                 // Null-conditional, because an entry may lack either image.
                 img.OriginalImage?.Dispose();
                 img.BinaryImage?.Dispose();
             }
-            BufferedImgaeList.Clear();
+            BufferedImageList.Clear();
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ namespace MyTestOpenCV3
         /// <summary>
         /// ビデオ読み込み
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btnLoad_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog = new OpenFileDialog() { Filter = "mp4,ts|*.mp4;*.ts" };
             if (openFileDialog.ShowDialog() == DialogResult.OK)
@@ -84,7 +84,7 @@ namespace MyTestOpenCV3
         /// <summary>
         /// データ抽出開始
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void btnScanStartStop_Click(object sender, EventArgs e)
         {
             if (taskCancelSource != null)
             {
@@ -122,7 +122,7 @@ namespace MyTestOpenCV3
                 scanTask = Task.Run(() => ExecuteScan(startFrameNo, endFrameNo, tk), tk);
                 // A scan that ends on its own is stopped as the button stops it.
                 var source = taskCancelSource;
-                scanTask.ContinueWith(t => BeginInvoke((MethodInvoker)(() => { if (taskCancelSource == source) button2_Click(sender, e); })));
+                scanTask.ContinueWith(t => BeginInvoke((MethodInvoker)(() => { if (taskCancelSource == source) btnScanStartStop_Click(sender, e); })));
                 btnScanStartStop.Text = "SCAN\nSTOP";
             }
         }
@@ -142,7 +142,7 @@ namespace MyTestOpenCV3
         /// <summary>
         /// テキストボックス変更
         /// </summary>
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void FrameNo_TextChanged(object sender, EventArgs e)
         {
             if (vcap == null) return;
             int currentFrameNo = 0;
@@ -419,11 +419,11 @@ namespace MyTestOpenCV3
         /// <summary>
         /// 終了時点のフレーム番号を現在の再生位置で設定する
         /// </summary>
-        private void button5_Click(object sender, EventArgs e)
+        private void SetEndFrameNo_Click(object sender, EventArgs e)
         {
             EndFrameNo.Text = CurrentFrameNo.Text;
         }
-        private void button2_Click_1(object sender, EventArgs e)
+        private void CutVideo_Click(object sender, EventArgs e)
         {
             try
             {
@@ -653,7 +653,7 @@ namespace MyTestOpenCV3
             this.btnLoad.TabIndex = 0;
             this.btnLoad.Text = "LOAD";
             this.btnLoad.UseVisualStyleBackColor = false;
-            this.btnLoad.Click += new System.EventHandler(this.button1_Click);
+            this.btnLoad.Click += new System.EventHandler(this.btnLoad_Click);
             // 
             // flowLayoutPanel1
             // 
@@ -693,7 +693,7 @@ namespace MyTestOpenCV3
             this.btnScanStartStop.TabIndex = 1;
             this.btnScanStartStop.Text = "SCAN\r\nSTART";
             this.btnScanStartStop.UseVisualStyleBackColor = false;
-            this.btnScanStartStop.Click += new System.EventHandler(this.button2_Click);
+            this.btnScanStartStop.Click += new System.EventHandler(this.btnScanStartStop_Click);
             // 
             // trackBar1
             // 
@@ -710,7 +710,7 @@ namespace MyTestOpenCV3
             this.CurrentFrameNo.Name = "CurrentFrameNo";
             this.CurrentFrameNo.Size = new System.Drawing.Size(52, 19);
             this.CurrentFrameNo.TabIndex = 4;
-            this.CurrentFrameNo.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.CurrentFrameNo.TextChanged += new System.EventHandler(this.FrameNo_TextChanged);
             // 
             // dataGridView1
             // 
@@ -805,7 +805,7 @@ namespace MyTestOpenCV3
             this.StartFrameNo.Name = "StartFrameNo";
             this.StartFrameNo.Size = new System.Drawing.Size(73, 19);
             this.StartFrameNo.TabIndex = 4;
-            this.StartFrameNo.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.StartFrameNo.TextChanged += new System.EventHandler(this.FrameNo_TextChanged);
             // 
             // EndFrameNo
             // 
@@ -813,7 +813,7 @@ namespace MyTestOpenCV3
             this.EndFrameNo.Name = "EndFrameNo";
             this.EndFrameNo.Size = new System.Drawing.Size(73, 19);
             this.EndFrameNo.TabIndex = 4;
-            this.EndFrameNo.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.EndFrameNo.TextChanged += new System.EventHandler(this.FrameNo_TextChanged);
             // 
             // pictureBox1
             // 
@@ -911,7 +911,7 @@ namespace MyTestOpenCV3
             this.button5.TabIndex = 18;
             this.button5.Text = "SET";
             this.button5.UseVisualStyleBackColor = false;
-            this.button5.Click += new System.EventHandler(this.button5_Click);
+            this.button5.Click += new System.EventHandler(this.SetEndFrameNo_Click);
             // 
             // BtnSwitchView
             // 

@@ -48,10 +48,10 @@ namespace MyTestOpenCV3.Analyzer
 
             // The contour with the largest bounding box is outlined again in red on top of its
             // band colour.
-            var sameple = contours.OrderByDescending(c => c.BoundingRect().Height * c.BoundingRect().Width).FirstOrDefault();
-            if (sameple != null)
+            var largest = contours.OrderByDescending(c => c.BoundingRect().Height * c.BoundingRect().Width).FirstOrDefault();
+            if (largest != null)
             {
-                Cv2.Rectangle(orgMat, sameple.BoundingRect(), Scalar.Red);
+                Cv2.Rectangle(orgMat, largest.BoundingRect(), Scalar.Red);
             }
             Cv2.ImShow("binMat", binMat);
             Cv2.ImShow("orgMat", orgMat);

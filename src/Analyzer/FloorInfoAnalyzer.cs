@@ -357,26 +357,26 @@ namespace MyTestOpenCV3.Analyzer
 			try
 			{
 				// スクリーンショットから渓谷の宿場判定
-				ScanResult season = AnalyzeScreenImage(bmp);
+				ScanResult scanResult = AnalyzeScreenImage(bmp);
 				tickState.ScanStatusText = this.StatusText;
 
 				// The scan areas are calculated once, on the first result that has a floor name.
 				// AUTO_SET blocks recalculation until the status is READY again.
 				if (this.AreaSetting.CurrentStatus == ScanAreaSetting.Status.READY
-						&& season.FloorName != "")
+						&& scanResult.FloorName != "")
 				{
-					tickState.TargetArea.Rect = LoadScanSetting(season.FloorName, season.FloorNameRect, tickState.TargetArea.Rect);
+					tickState.TargetArea.Rect = LoadScanSetting(scanResult.FloorName, scanResult.FloorNameRect, tickState.TargetArea.Rect);
 					this.AreaSetting.CurrentStatus = ScanAreaSetting.Status.AUTO_SET;
 				}
 				// A floor number takes priority over the 渓谷の宿場 check.
-				if (season.FloorNumber > 0)
+				if (scanResult.FloorNumber > 0)
 				{
 					hit = true;
-					EvalResult(tickState, season);
+					EvalResult(tickState, scanResult);
 				}
-				else if (season.FloorName == "渓谷の宿場")
+				else if (scanResult.FloorName == "渓谷の宿場")
 				{
-					ResetKeikoku(tickState, season);
+					ResetKeikoku(tickState, scanResult);
 				}
 			}
 			catch (Exception)

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using OpenCvSharp;
 using Bitmap = System.Drawing.Bitmap;
-using ColorConverter = OpenCvSharp.Extensions.BitmapConverter;
+using OpenCvSharp.Extensions;
 using MyTestOpenCV3.Properties;
 using MyTestOpenCV3.Extentions;
 using System.Linq;
@@ -25,7 +25,7 @@ namespace MyTestOpenCV3.Analyzer
         /// OrderByDescending is stable, so on equal scores the earlier template in this list is
         /// reported.
         /// </summary>
-        public static readonly List<MenuTemplate> MAIN_MANU_TEMPLATE_LIST
+        public static readonly List<MenuTemplate> MAIN_MENU_TEMPLATE_LIST
             = new List<MenuTemplate> {
                 new MenuTemplate{Name="メニュー（新規）", Template = Resources.menu_new},
                 new MenuTemplate{Name="メニュー（空き有）",Template = Resources.menu_has_empty},
@@ -41,26 +41,26 @@ namespace MyTestOpenCV3.Analyzer
         /// </summary>
         public MenuAnalyzerResult MatchTemplate(System.Drawing.Bitmap image,double acceptValue = 0.6)
         {
-            return MatchTemplate(image, MAIN_MANU_TEMPLATE_LIST, acceptValue);
+            return MatchTemplate(image, MAIN_MENU_TEMPLATE_LIST, acceptValue);
         }
 
         public MenuAnalyzerResult MatchTemplate(System.Drawing.Bitmap image, List<MenuTemplate> templates, double acceptValue)
         {
             using (Bitmap bmp = GetImage(image))
-            using (Mat clipMat = ColorConverter.ToMat(bmp))
+            using (Mat clipMat = BitmapConverter.ToMat(bmp))
             using (Mat grayMat = clipMat.CvtColor(ColorConversionCodes.RGBA2GRAY))
-            using (Mat resholdMat = grayMat.Threshold(ThresholdValue, 255, ThresholdType))
+            using (Mat thresholdMat = grayMat.Threshold(ThresholdValue, 255, ThresholdType))
             {
 
                 // External keeps only outermost outlines; contours nested inside another are
                 // ignored.
-                Mat<OpenCvSharp.Point>[] contours = resholdMat.FindContoursAsMat(OpenCvSharp.RetrievalModes.External, OpenCvSharp.ContourApproximationModes.ApproxSimple);
+                Mat<OpenCvSharp.Point>[] contours = thresholdMat.FindContoursAsMat(OpenCvSharp.RetrievalModes.External, OpenCvSharp.ContourApproximationModes.ApproxSimple);
 
                 var contourRects = contours.Select(c => c.BoundingRect()).ToList();
                 
                 // Largest by area wins; with no contours this is the default Rect of zero size.
                 var candidateRect = contourRects.OrderByDescending(r => r.Width * r.Height).FirstOrDefault();
-                using (Mat candidateMat = resholdMat.CloneEx(candidateRect))
+                using (Mat candidateMat = thresholdMat.CloneEx(candidateRect))
                 {
                     // An empty template list gives a result with Result false, no template and a
                     // MatchRate of 0.
@@ -70,13 +70,13 @@ namespace MyTestOpenCV3.Analyzer
                         // matching.
                         using (var baseTemplateImage = new Bitmap(tmp.Template))
                         using (var templateImage = GetTemplate(candidateMat.Width, candidateMat.Height, baseTemplateImage))
-                        using (Mat templateMat = ColorConverter.ToMat(templateImage))
+                        using (Mat templateMat = BitmapConverter.ToMat(templateImage))
                         using (Mat templateGrayMat = templateMat.CvtColor(ColorConversionCodes.RGBA2GRAY))
-                        using (Mat templateResholdMat = templateGrayMat.Threshold(ThresholdValue, 255, ThresholdType))
+                        using (Mat templateThresholdMat = templateGrayMat.Threshold(ThresholdValue, 255, ThresholdType))
                         using (Mat targetMat = candidateMat.Clone())
                         {
                             // The match draws its hits on the target, so each template gets a clean copy.
-                            var ret = base.MatchTemplate(targetMat, templateResholdMat);
+                            var ret = base.MatchTemplate(targetMat, templateThresholdMat);
                             return (tmp, maxVal: ret.Item3);
                         }
                     }).OrderByDescending(tmpRet => tmpRet.maxVal)

@@ -13,7 +13,7 @@ namespace MyTestOpenCV3.Dungeons
     /// </summary>
     class DungeonBufusShrine : DungeonBase
     {
-        public readonly List<MessageTemplate> NAKOKI_MSG_TEMPLATE_LIST = new List<MessageTemplate>()
+        public readonly List<MessageTemplate> NAOKI_MSG_TEMPLATE_LIST = new List<MessageTemplate>()
         {
             new MessageTemplate(){ MessageName = "ナオキ「",Image = Resources.naoki_msg_03}
         };
@@ -37,7 +37,7 @@ namespace MyTestOpenCV3.Dungeons
                 // normal floor handling continues.
                 if (clipMean[0] > 2 && status.CurrentFadeState != ScanStatus.FadeState.FADE_OUT)
                 {
-                    if (AnalyzeConvesationMessage(analyzer, input, NAKOKI_MSG_TEMPLATE_LIST, setting.MessageNaokiRect))
+                    if (AnalyzeConvesationMessage(analyzer, input, NAOKI_MSG_TEMPLATE_LIST, setting.MessageNaokiRect))
                     {
                         status.CurrentDungeonProgress = ScanStatus.DungeonProgress.COMPLETE;
                         status.TimerStop();

@@ -151,8 +151,8 @@ namespace MyTestOpenCV3.Dungeons
                     using (Mat target = clipAfter.CloneEx(hitContour.BoundingRect()))
                     using (var next = Properties.Resources.next)
                     using (var img = new Bitmap(next))
-                    using (Bitmap bitmapRed = analyzer.GetTemplate(target.Width, target.Height, img))
-                    using (Mat templateMat = BitmapConverter.ToMat(bitmapRed))
+                    using (Bitmap scaledTemplate = analyzer.GetTemplate(target.Width, target.Height, img))
+                    using (Mat templateMat = BitmapConverter.ToMat(scaledTemplate))
                     using (Mat targetMatGray = target.CvtColor(ColorConversionCodes.GRAY2BGR))
                     {
                         analyzer.CvImShow("targetMatGray", targetMatGray);

@@ -61,7 +61,7 @@ namespace MyTestOpenCV3.Tests
                 Load(form, vcap);
                 Field<TickScanState>(form, "tickState").TargetArea = new ScanAreaInfo { Rect = new Rectangle(0, 0, vcap.FrameWidth, vcap.FrameHeight) };
 
-                Call(form, "button2_Click", null, EventArgs.Empty);
+                Call(form, "btnScanStartStop_Click", null, EventArgs.Empty);
                 var scan = Field<Task>(form, "scanTask");
                 // The scan hands its rows to the grid through Invoke, so the test thread pumps messages,
                 // and the user moves the track bar meanwhile.
@@ -103,7 +103,7 @@ namespace MyTestOpenCV3.Tests
                 // An area the frame does not hold, so every crop fails.
                 Field<TickScanState>(form, "tickState").TargetArea = new ScanAreaInfo { Rect = new Rectangle(vcap.FrameWidth, 0, 100, 100) };
 
-                Call(form, "button2_Click", null, EventArgs.Empty);
+                Call(form, "btnScanStartStop_Click", null, EventArgs.Empty);
                 var scan = Field<Task>(form, "scanTask");
                 while (!scan.IsCompleted) Application.DoEvents();
                 Pump(0.2);

@@ -681,7 +681,7 @@ namespace MyTestOpenCV3.UI.Forms
             this.btnForceStart.TabIndex = 18;
             this.btnForceStart.Text = "強制スタート";
             this.btnForceStart.UseVisualStyleBackColor = true;
-            this.btnForceStart.Click += new System.EventHandler(this.button3_Click);
+            this.btnForceStart.Click += new System.EventHandler(this.btnForceStart_Click);
             // 
             // btnForceReset
             // 
@@ -695,7 +695,7 @@ namespace MyTestOpenCV3.UI.Forms
             this.btnForceReset.TabIndex = 18;
             this.btnForceReset.Text = "強制リセット";
             this.btnForceReset.UseVisualStyleBackColor = true;
-            this.btnForceReset.Click += new System.EventHandler(this.button2_Click);
+            this.btnForceReset.Click += new System.EventHandler(this.btnForceReset_Click);
             // 
             // tabPage3
             // 
@@ -736,7 +736,7 @@ namespace MyTestOpenCV3.UI.Forms
             this.textBoxCombineKey.Name = "textBoxCombineKey";
             this.textBoxCombineKey.Size = new System.Drawing.Size(226, 19);
             this.textBoxCombineKey.TabIndex = 2;
-            this.textBoxCombineKey.TextChanged += new System.EventHandler(this.textBox3_TextChanged);
+            this.textBoxCombineKey.TextChanged += new System.EventHandler(this.textBoxCombineKey_TextChanged);
             // 
             // groupBoxServerProfile
             // 

@@ -230,13 +230,13 @@ namespace MyTestOpenCV3.UI.Forms
                     record.Progress = (lastResult.Progress == ScanStatus.DungeonProgress.COMPLETE) ? ScanStatus.DungeonProgress.BEST : ScanStatus.DungeonProgress.GIVEUP;
                     record.Cleartime = clearTime ?? lastResult.Time;
 
-                    var filenName = string.Format("rec_{0}.json", recordSummary.records.Count + 1);
-                    JsonUtil.SaveJson("records/" + filenName, record);
+                    var fileName = string.Format("rec_{0}.json", recordSummary.records.Count + 1);
+                    JsonUtil.SaveJson("records/" + fileName, record);
 
                     var recordSummaryData = new RecordListForm.RecordSummary.RecordSummaryData()
                     {
                         progress = record.Progress, cleartime = record.Cleartime, date = DateTime.Now,
-                        dungeon = record.Dungeon.GetName(), filename = filenName
+                        dungeon = record.Dungeon.GetName(), filename = fileName
                     };
                     recordSummary.records.Add(recordSummaryData);
                     JsonUtil.SaveJson("records/summary.json", recordSummary);
@@ -371,26 +371,26 @@ namespace MyTestOpenCV3.UI.Forms
                 height = TargetScanAreaInfo?.Window?.wi.rcClient.bottom - TargetScanAreaInfo?.Window?.wi.rcClient.top ?? 1000,
             };
             
-            var defectSize = new
+            var recommendedSize = new
             {
                 width = 400,
                 height = 300,
             };
 
-            if (setSize.width <= defectSize.width || setSize.height <= defectSize.height)
+            if (setSize.width <= recommendedSize.width || setSize.height <= recommendedSize.height)
             {
                 MessageBox.Show(
-                    $"スキャン対象のウィンドウが小さい可能性があります。\nもうウィンドウを少し大きくしてみてください。\n検出: {setSize.width} x {setSize.height}\n推奨: {defectSize.width} x {defectSize.height}",
+                    $"スキャン対象のウィンドウが小さい可能性があります。\nもうウィンドウを少し大きくしてみてください。\n検出: {setSize.width} x {setSize.height}\n推奨: {recommendedSize.width} x {recommendedSize.height}",
                     "警告",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning
                 );
             }
 
-            if (setSize.width >= defectSize.width * 1.5 || setSize.height >= defectSize.height * 1.5)
+            if (setSize.width >= recommendedSize.width * 1.5 || setSize.height >= recommendedSize.height * 1.5)
             {
                 MessageBox.Show(
-                    $"スキャン対象のウィンドウが大きすぎる可能性があります。\n負荷を下げる為、ウィンドウを少し小さくしてみてください。\n検出: {setSize.width} x {setSize.height}\n推奨: {defectSize.width} x {defectSize.height}",
+                    $"スキャン対象のウィンドウが大きすぎる可能性があります。\n負荷を下げる為、ウィンドウを少し小さくしてみてください。\n検出: {setSize.width} x {setSize.height}\n推奨: {recommendedSize.width} x {recommendedSize.height}",
                     "警告",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning
@@ -705,7 +705,7 @@ namespace MyTestOpenCV3.UI.Forms
             ) != TargetScanAreaInfo.ExpectWindowSize;
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void btnForceStart_Click(object sender, EventArgs e)
         {
             contextMenuDungeons.Show(btnForceStart, new Point(0, btnForceStart.Height));
         }
@@ -741,7 +741,7 @@ namespace MyTestOpenCV3.UI.Forms
             currentDungeonText.Text = string.Format("{0} {1}F", TickState.CurrentDungeon.GetName(), TickState.CurrentFloorNumber);
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btnForceReset_Click(object sender, EventArgs e)
         {
             FloorAnalyzer.ResetKeikoku(TickState, new ScanResult());
             ResetSectorLabelsColor();
@@ -843,7 +843,7 @@ namespace MyTestOpenCV3.UI.Forms
             }
         }
 
-        private void textBox3_TextChanged(object sender, EventArgs e)
+        private void textBoxCombineKey_TextChanged(object sender, EventArgs e)
         {
             btnShirenRankCombine.Enabled = !string.IsNullOrEmpty(textBoxCombineKey.Text.Trim());
         }
