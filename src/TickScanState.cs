@@ -239,7 +239,7 @@ namespace MyTestOpenCV3
         public double FloorRate(TimeSpan? time = null)
         {
             var row = scanResultRows.LastOrDefault();
-            return (row == null) ? 0 : (double)row.Src.FloorNumber / (time ?? row.Src.Time).TotalMinutes;
+            return (row == null) ? 0 : row.Src.FloorNumber / (time ?? row.Src.Time).TotalMinutes;
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace MyTestOpenCV3
                 var endRow = last5.Last();
                 var floorNoDiff = endRow.Src.FloorNumber - startRow.Src.FloorNumber;
                 var minutes = ((time ?? endRow.Src.Time) - startRow.Src.Time).TotalMinutes;
-                return minutes <= 0 ? 0 : (double)floorNoDiff / minutes;
+                return minutes <= 0 ? 0 : floorNoDiff / minutes;
             }
         }
 
@@ -289,7 +289,7 @@ namespace MyTestOpenCV3
                 var endRow = last5.Last();
                 var floorNoDiff = endRow.Src.FloorNumber - startRow.Src.FloorNumber;
                 var seconds = ((time ?? endRow.Src.Time) - startRow.Src.Time).TotalSeconds;
-                return seconds <= 0 ? 0 : seconds / (double)floorNoDiff;
+                return seconds <= 0 ? 0 : seconds / floorNoDiff;
             }
         }
 

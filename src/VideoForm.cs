@@ -301,10 +301,6 @@ namespace MyTestOpenCV3
                     }
                     finally
                     {
-                        var scanStatus = tickState.ScanStatusText;
-                        var currentDungeon = tickState.CurrentDungeon.GetName();
-                        var currentFloor = tickState.CurrentFloorNumber;
-
                         // The advance sits in finally, so it runs after every pass, including one
                         // that returns.
                         frameNo = frameNo + interval;

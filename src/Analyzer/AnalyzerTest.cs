@@ -22,14 +22,8 @@ namespace MyTestOpenCV3.Analyzer
                     .ForEach(c =>
                     {
                         var rect = c.BoundingRect();
-                        var size = c.Size();
-                        int ow = size.Width;
-                        int oh = size.Height;
-                        int cw = rect.Width;
-                        int ch = rect.Height;
                         var v = c.ContourArea();
 
-                        string ps(object o) => o.ToString().PadRight(7);
                         if (v >= largeSize)
                         {
                             // Drawing writes onto the input's original image itself, so callers

@@ -59,10 +59,6 @@ namespace MyTestOpenCV3.Analyzer
 		/// プロパティ変更時イベントハンドラ
 		/// </summary>
 		public event PropertyChangedEventHandler PropertyChanged;
-		/// <summary>
-		/// 平均算出件数
-		/// </summary>
-		public int MAX_ELAPSED_MILL_COUNT { get; private set; }
 		#region コンストラクタ
 		/// <summary>
 		/// コンストラクタ

@@ -148,11 +148,6 @@ namespace MyTestOpenCV3.Analyzer
         /// <returns></returns>
         public (Mat, Point, double) MatchTemplate2(Mat targetMat, Mat templateMat)
         {
-            Mat templateSource;
-            Mat targetSource;
-            templateSource = templateMat;
-            targetSource = targetMat;
-
             // AKAZE特徴検出器の構築
             // ここが最も負荷のかかる処理
             AKAZE Ak = AKAZE.Create();
@@ -160,19 +155,19 @@ namespace MyTestOpenCV3.Analyzer
             KeyPoint[] templateKeyPoints, targetKeyPoints;
             Mat templateDescripters = new Mat();
             Mat targetDescripters = new Mat();
-            Ak.DetectAndCompute(templateSource, null, out templateKeyPoints, templateDescripters, false);
-            Ak.DetectAndCompute(targetSource, null, out targetKeyPoints, targetDescripters, false);
+            Ak.DetectAndCompute(templateMat, null, out templateKeyPoints, templateDescripters, false);
+            Ak.DetectAndCompute(targetMat, null, out targetKeyPoints, targetDescripters, false);
 
             //After Key Point Calculations
             // output templete image
             Mat matt_src_tmp = new Mat();
-            Cv2.DrawKeypoints(templateSource, templateKeyPoints, matt_src_tmp);
+            Cv2.DrawKeypoints(templateMat, templateKeyPoints, matt_src_tmp);
             Cv2.ImShow("output1", matt_src_tmp);
 
 
             // output target image
             Mat matt_src_tmp2 = new Mat();
-            Cv2.DrawKeypoints(targetSource, targetKeyPoints, matt_src_tmp2);
+            Cv2.DrawKeypoints(targetMat, targetKeyPoints, matt_src_tmp2);
             Cv2.ImShow("output2", matt_src_tmp2);
 
             // 総当たり特徴量マッチャー（smaller is better）
@@ -183,7 +178,7 @@ namespace MyTestOpenCV3.Analyzer
 
             // output merged image
             var mergedMat = new Mat();
-            Cv2.DrawMatches(templateSource, templateKeyPoints, targetSource, targetKeyPoints, matches, mergedMat);
+            Cv2.DrawMatches(templateMat, templateKeyPoints, targetMat, targetKeyPoints, matches, mergedMat);
             Cv2.ImShow("output3", mergedMat);
             // The match position and score are not computed here; the caller always gets an empty
             // Mat, (0,0) and 0.

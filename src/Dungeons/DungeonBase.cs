@@ -168,9 +168,7 @@ namespace MyTestOpenCV3.Dungeons
                 analyzer.CvImShow("searchMat", clipMat);
                 analyzer.CvImShow("searchBinMat", clipBinMat);
                 var acceptValue = 0.5; //一致判定値 
-                // Wraps the same mat as clipBinMat, so it is disposed by both using blocks.
-                using (var clipBinQ = clipBinMat)
-                using (var targetMat = clipBinQ.CvtColor(ColorConversionCodes.GRAY2BGR))
+                using (var targetMat = clipBinMat.CvtColor(ColorConversionCodes.GRAY2BGR))
                 {
                     return messages.Any(tmp =>
                     {
@@ -324,7 +322,6 @@ namespace MyTestOpenCV3.Dungeons
             {
                 var no1 = candidate[0];
                 var no2 = candidate[1];
-                var diffNo = Math.Abs(no1.Left - no2.Left);
                 var heightHi = Math.Abs(no1.Height - no2.Height);
                 if (heightHi <= 10)
                 {

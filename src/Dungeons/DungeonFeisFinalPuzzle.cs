@@ -17,9 +17,6 @@ namespace MyTestOpenCV3.Dungeons
         public override ScanResult AnalyzeFinalFloor(FloorInfoAnalyzer analyzer, ScanStatus.InputImage input)
         {
             var status = analyzer.CurrentStatus;
-            var mode = analyzer.CurrentScanMode;
-            var setting = analyzer.AreaSetting;
-
 
             var rst = this.AnalyzeNomalFloor(analyzer, input);
 

@@ -24,7 +24,6 @@ namespace MyTestOpenCV3.Dungeons
         public override ScanResult AnalyzeFinalFloor(FloorInfoAnalyzer analyzer, ScanStatus.InputImage input)
         {
             var status = analyzer.CurrentStatus;
-            var mode = analyzer.CurrentScanMode;
             var setting = analyzer.AreaSetting;
 
             using (var clipMat = input.OriginalImage.CloneEx(setting.FadeCheckRect))

@@ -84,7 +84,7 @@ namespace MyTestOpenCV3.Dungeons
                                           current.TimerElapsed(), current.CurrentFrameNo, current.TimeStartFrameNo,
                                           current.FrameCountElapsed(), current.CurrentDungeonProgress);
                 }
-                else if (clipAfter.Mean()[0] <= 2 || current.CurrentFadeState is ScanStatus.FadeState.FADE_IN)
+                else if (clipAfter.Mean()[0] <= 2 || current.CurrentFadeState == ScanStatus.FadeState.FADE_IN)
                 {
                     // A dark or unfaded frame counts as clear only after the window was seen;
                     // otherwise it is handled as an ordinary floor.
@@ -110,7 +110,6 @@ namespace MyTestOpenCV3.Dungeons
 
         protected bool IsNextWindow(FloorInfoAnalyzer analyzer, ScanStatus.InputImage inputImage)
         {
-            _ = analyzer.CurrentStatus;
             var setting = analyzer.AreaSetting;
             var binMat = inputImage.BinaryImage;
             var orgMat = inputImage.OriginalImage;
@@ -124,7 +123,6 @@ namespace MyTestOpenCV3.Dungeons
             double maxHeight = binMat.Height * 0.250;
             // Area floor: 5% of width times 5% of height, e.g. 64 × 36 = 2304 on a 1280×720 frame.
             double middleSize = binMat.Width * 0.05 * (binMat.Height * 0.05);
-            double largeSize = binMat.Width * 0.2 * (binMat.Height * 0.2);
 
             using (Mat clipMat = orgMat.CloneEx(setting.NextWindowRect))
             using (Mat clipBin = clipMat.CvtColor(ColorConversionCodes.RGBA2GRAY))

@@ -82,7 +82,7 @@ namespace MyTestOpenCV3.UI.Forms
             // 前回ウィンドウサイズを反映
             try
             {
-                var cfg = MyTestOpenCV3.Models.ConfigModel.Get();
+                var cfg = ConfigModel.Get();
                 if (cfg != null)
                 {
                     if (cfg.MainWindowWidth > 0 && cfg.MainWindowHeight > 0)
@@ -157,9 +157,9 @@ namespace MyTestOpenCV3.UI.Forms
                 new MatchRateConfig(0.4d, true),
             };
 
-            Enumerable.ToList(Enumerable.Range(0, 23)).ForEach(i =>
+            Enumerable.Range(0, tableLayoutPanelSectors.ColumnCount).ToList().ForEach(i =>
             {
-                if (Enumerable.Contains(SectorSeparaters, i)) return;
+                if (SectorSeparaters.Contains(i)) return;
                 Func<Color, PictureBox> pbGen = (color) =>
                 {
                     var pb = new PictureBox();
@@ -173,7 +173,7 @@ namespace MyTestOpenCV3.UI.Forms
                     return pb;
                 };
                 tableLayoutPanelSectors.Controls.Add(pbGen(Color.DarkGray), i, 0);
-                if (Enumerable.Contains(SectorIndexies, i))
+                if (SectorIndexies.Contains(i))
                 {
                     var pb = pbGen(Color.DarkGray);
                     tableLayoutPanelSectors.SetColumnSpan(pb, 5);
@@ -461,10 +461,10 @@ namespace MyTestOpenCV3.UI.Forms
         {
             for (int i = 0; i < tableLayoutPanelSectors.ColumnCount; i++)
             {
-                if (Enumerable.Contains(SectorSeparaters, i)) continue;
+                if (SectorSeparaters.Contains(i)) continue;
                 var miniSectorBox = tableLayoutPanelSectors.GetControlFromPosition(i, 0) as PictureBox;
                 if (miniSectorBox != null) miniSectorBox.Image = null;
-                if (Enumerable.Contains(SectorIndexies, i))
+                if (SectorIndexies.Contains(i))
                 {
                     var sectorBox = tableLayoutPanelSectors.GetControlFromPosition(i, 1) as PictureBox;
                     if (sectorBox != null) sectorBox.Image = null;
@@ -502,7 +502,7 @@ namespace MyTestOpenCV3.UI.Forms
                          (miniSector.AllNo > 5 ? miniSector.AllNo + 1 : miniSector.AllNo))) - 1;
             for (var i = 0; i < miniSector.Size && prev < tableLayoutPanelSectors.ColumnCount; i++)
             {
-                if (Enumerable.Contains(SectorSeparaters, prev)) prev++;
+                if (SectorSeparaters.Contains(prev)) prev++;
                 var pb = tableLayoutPanelSectors.GetControlFromPosition(prev, 0) as PictureBox;
                 if (pb != null) pb.Image = miniSectorImage;
                 prev++;
@@ -667,7 +667,6 @@ namespace MyTestOpenCV3.UI.Forms
                 if (checkBoxPreview.Checked)
                 {
                     previewBox.Image?.Dispose();
-                    previewBox.Image = bmpScreenCapture;
                     previewBox.Image = (Bitmap)bmpScreenCapture.Clone();
                 }
             }
@@ -950,7 +949,7 @@ namespace MyTestOpenCV3.UI.Forms
                 e.Cancel = false;
                 try
                 {
-                    var cfg = MyTestOpenCV3.Models.ConfigModel.Get();
+                    var cfg = ConfigModel.Get();
                     if (cfg != null)
                     {
                         if (WindowState == FormWindowState.Normal)
@@ -962,7 +961,7 @@ namespace MyTestOpenCV3.UI.Forms
                         {
                             cfg.SplitterDistance = splitContainer1.SplitterDistance;
                         }
-                        MyTestOpenCV3.Models.ConfigModel.SaveInstance();
+                        ConfigModel.SaveInstance();
                     }
                 }
                 catch { }
@@ -1023,12 +1022,12 @@ namespace MyTestOpenCV3.UI.Forms
             // 設定保存
             try
             {
-                var cfg = MyTestOpenCV3.Models.ConfigModel.Get();
+                var cfg = ConfigModel.Get();
                 if (cfg != null)
                 {
                     cfg.TimeLabelFontSize = size;
                     cfg.TimeLabelResponsive = false;
-                    MyTestOpenCV3.Models.ConfigModel.SaveInstance();
+                    ConfigModel.SaveInstance();
                 }
             }
             catch { }
@@ -1135,12 +1134,12 @@ namespace MyTestOpenCV3.UI.Forms
             // 設定保存（自動に戻す）
             try
             {
-                var cfg = MyTestOpenCV3.Models.ConfigModel.Get();
+                var cfg = ConfigModel.Get();
                 if (cfg != null)
                 {
                     cfg.TimeLabelResponsive = true;
                     cfg.TimeLabelFontSize = 0f;
-                    MyTestOpenCV3.Models.ConfigModel.SaveInstance();
+                    ConfigModel.SaveInstance();
                 }
             }
             catch { }
