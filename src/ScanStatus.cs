@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using OpenCvSharp;
 using System.Diagnostics;
 using MyTestOpenCV3.Analyzer;
+using MyTestOpenCV3.Dungeons;
 
 namespace MyTestOpenCV3
 {
@@ -239,18 +240,18 @@ namespace MyTestOpenCV3
             switch (dun)
             {
                 case Dungeon.TM:
-                    // TM and FEI end on exactly 30 and 99; SYOKU and KAKEJIKU on 25 or 16 and
-                    // above.
+                    // TM and FEI end on exactly 30 and their last floor; SYOKU and KAKEJIKU on
+                    // their last floor and above.
                     progress =  floorInfo.FloorNumber == 30 ? DungeonProgress.FINAL_FLOOR : DungeonProgress.STARTED;
                     break;
                 case Dungeon.SYOKU:
-                    progress =  floorInfo.FloorNumber >= 25 ? DungeonProgress.FINAL_FLOOR : DungeonProgress.STARTED;
+                    progress =  floorInfo.FloorNumber >= DungeonSectorBufusShrine.FLOOR_COUNT ? DungeonProgress.FINAL_FLOOR : DungeonProgress.STARTED;
                     break;
                 case Dungeon.KAKEJIKU:
-                    progress =  floorInfo.FloorNumber >= 16 ? DungeonProgress.FINAL_FLOOR : DungeonProgress.STARTED;
+                    progress =  floorInfo.FloorNumber >= DungeonSectorScrollCave.FLOOR_COUNT ? DungeonProgress.FINAL_FLOOR : DungeonProgress.STARTED;
                     break;
                 case Dungeon.FEI:
-                    progress =  floorInfo.FloorNumber == 99 ? DungeonProgress.FINAL_FLOOR : DungeonProgress.STARTED;
+                    progress =  floorInfo.FloorNumber == DungeonSectorFeisFinalPuzzle.FLOOR_COUNT ? DungeonProgress.FINAL_FLOOR : DungeonProgress.STARTED;
                     break;
                 default:
                     progress = DungeonProgress.READY;
