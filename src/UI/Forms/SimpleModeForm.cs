@@ -328,18 +328,18 @@ namespace MyTestOpenCV3.UI.Forms
             {
                 case FormState.START:
                 case FormState.SELECTED_FAIL:
-                    func1_SelectArea();
+                    SelectArea();
                     break;
                 case FormState.SELECTED_SUC:
-                    func2_StartScan();
+                    StartScan();
                     break;
                 case FormState.SCAN_STARTED:
-                    func3_ReStart();
+                    ReStart();
                     break;
             }
         }
 
-        private void func1_SelectArea()
+        private void SelectArea()
         {
             SetFormStatus(FormState.NOW_SELECTING);
             var result = InitializeTargetAreaInfo(((MatchRateConfig)comboBoxMatchRate.SelectedItem).Rate);
@@ -398,7 +398,7 @@ namespace MyTestOpenCV3.UI.Forms
             }
         }
 
-        private void func2_StartScan()
+        private void StartScan()
         {
             tabControl1.SelectedTab = tabPage2;
             SetFormStatus(FormState.SCAN_STARTED);
@@ -411,7 +411,7 @@ namespace MyTestOpenCV3.UI.Forms
             TickState.interval = TickScanState.Interval.LOW;
         }
 
-        private void func3_ReStart()
+        private void ReStart()
         {
             SetFormStatus(FormState.START);
             stopWatchTimer.Stop();
@@ -732,7 +732,7 @@ namespace MyTestOpenCV3.UI.Forms
         private void ForceStartDungeon(ScanStatus.Dungeon dungeon)
         {
             FloorAnalyzer.ResetKeikoku(TickState, new ScanResult());
-            func2_StartScan();
+            StartScan();
             FloorAnalyzer.CurrentStatus.CurrentDungeon = dungeon;
             FloorAnalyzer.EvalResult(TickState, new ScanResult(
                 dungeon, 1, "", new TimeSpan(), 0, 0, 0, ScanStatus.DungeonProgress.STARTED));
