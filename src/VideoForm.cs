@@ -475,9 +475,9 @@ namespace MyTestOpenCV3
             tickState.ClearRows();
             // tickState calls this when a run ends. It needs at least one row in dataGridView1,
             // because First and Last throw on an empty list.
-            tickState.SaveAction = new Action<TimeSpan?>(clearTime =>
+            tickState.SaveAction = clearTime =>
             {
-                var rows = dataGridView1.Rows.OfType<ScanResultRow>().ToList<ScanResultRow>();
+                var rows = dataGridView1.Rows.OfType<ScanResultRow>().ToList();
                 var endRow = rows.Last();
                 var start = rows.First().Src.FrameCount;
                 var end = endRow.Src.FrameCount;
@@ -515,13 +515,13 @@ namespace MyTestOpenCV3
                 // Every finished run rewrites the whole summary file, not just the new entry.
                 recordSummary.records.Add(newRecord.src);
                 JsonUtil.SaveJson(VIDEO_RECORD_JSON, recordSummary);
-            });
-            tickState.InitAction = new Action(() =>
+            };
+            tickState.InitAction = () =>
             {
-            });
-            tickState.ForceResetSwitch = new Action<bool>(enable =>
+            };
+            tickState.ForceResetSwitch = enable =>
             {
-            });
+            };
             // The analyzer writes its per-floor rows straight into dataGridView1 through these
             // references.
             tickState.scanResultRowsView = dataGridView1.Rows;
