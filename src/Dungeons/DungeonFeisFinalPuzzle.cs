@@ -26,9 +26,8 @@ namespace MyTestOpenCV3.Dungeons
                 status.CurrentDungeonProgress = ScanStatus.DungeonProgress.COMPLETE;
                 // Time the result excluded is passed to the timer stop.
                 status.TimerStop(rst.ExcludedTime);
-                // Fixed marker number reported for the cleared final floor.
-                int i = 99;
-                return new ScanResult(status.CurrentDungeon, i, "クリア", status.TimerElapsed(), status.CurrentFrameNo, status.TimeStartFrameNo, status.FrameCountElapsed(), status.CurrentDungeonProgress);
+                // The clear is reported on the last floor.
+                return new ScanResult(status.CurrentDungeon, DungeonSectorFeisFinalPuzzle.FLOOR_COUNT, "クリア", status.TimerElapsed(), status.CurrentFrameNo, status.TimeStartFrameNo, status.FrameCountElapsed(), status.CurrentDungeonProgress);
             }
             return rst;
         }
