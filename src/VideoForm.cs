@@ -342,10 +342,6 @@ namespace MyTestOpenCV3
                 int cy = (int)Math.Floor((r.ResultArea.Rect.Y - pictureBox1.Top) * heightRatio);
                 int cw = (int)Math.Floor((r.ResultArea.Rect.Width) * widthRatio);
                 int ch = (int)Math.Floor((r.ResultArea.Rect.Height) * heightRatio);
-                cx = cx > vcap.FrameWidth ? vcap.FrameWidth : cx;
-                cy = cy > vcap.FrameHeight ? vcap.FrameHeight : cy;
-                cw = cw > vcap.FrameWidth ? vcap.FrameWidth : cw;
-                ch = ch > vcap.FrameHeight ? vcap.FrameHeight : ch;
 
 
                 // The area is cut to the frame. One that misses the frame is empty, which reads the

@@ -148,8 +148,7 @@ namespace MyTestOpenCV3.Dungeons
                     // images.
                     using (Mat target = clipAfter.CloneEx(hitContour.BoundingRect()))
                     using (var next = Properties.Resources.next)
-                    using (var img = new Bitmap(next))
-                    using (Bitmap scaledTemplate = analyzer.GetTemplate(target.Width, target.Height, img))
+                    using (Bitmap scaledTemplate = analyzer.GetTemplate(target.Width, target.Height, next))
                     using (Mat templateMat = BitmapConverter.ToMat(scaledTemplate))
                     using (Mat targetMatGray = target.CvtColor(ColorConversionCodes.GRAY2BGR))
                     {
